@@ -1,0 +1,17 @@
+public class EnemyE13State{
+  public EnemyE13State() {}
+  public bool Die1 {get; set;}
+  public bool Die2 {get; set;}
+  public bool Frozen {get; set;}
+  public bool Idle {get; set;}
+  public bool Attack {get; set;}
+  public bool DieBurn {get; set;}
+  public virtual void Initialize() {
+    Die1 = false;
+    Die2 = false;
+    Frozen = false;
+    Idle = false;
+    Attack = false;
+    DieBurn = false;
+  }
+}

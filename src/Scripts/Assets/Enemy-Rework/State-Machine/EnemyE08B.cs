@@ -1,0 +1,107 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// E08B Enemy
+/// </summary>
+public class EnemyE08B : MonoBehaviour
+{
+    public EnemyE08BState EnemyState { get; protected set; }
+
+
+    public AISimpleWalk aiSimpleWalk;
+
+    public Controller _controller;
+
+    public Stompable2 stompable;
+
+    private bool coFire = false;
+
+    public GameObject FireE08;
+
+    private void Start()
+    {
+
+        GameObject player = GameObject.FindGameObjectWithTag("Player");
+        if (player == null)
+        {
+            Debug.LogError("Couldn't find an object with tag 'Player'");
+            return;
+        }
+
+        this.EnemyState = new EnemyE08BState();
+        this.EnemyState.Initialize();
+
+    }
+
+    private void Update()
+    {
+    }
+
+    private void Check()
+    {
+        if (stompable.hit)
+            this.EnemyState.Die = true;
+
+        if (this.EnemyState.Die)
+        {
+            this.EnemyState.Attack = false;
+            this.EnemyState.Idle = false;
+            return;
+        }
+        if (this.EnemyState.Frozen)
+        {
+            stompable.setTeen(false);
+            this.EnemyState.Attack = false;
+            this.EnemyState.Idle = false;
+            aiSimpleWalk.SetSpeedRun(0);
+            StartCoroutine("WaitForFrozen");
+
+        }
+
+        if (this.EnemyState.Attack)
+        {
+            StartCoroutine("WaitForAttack");
+            if (!coFire)
+            {
+                coFire = true;
+                Invoke("Fire", 0);
+            }
+        }
+
+        if (this.EnemyState.Idle)
+        {
+            this.EnemyState.Frozen = false;
+            this.EnemyState.Attack = false;
+            StartCoroutine("WaitForIdle");
+        }
+    }
+
+    IEnumerator WaitForFrozen()
+    {
+        yield return new WaitForSeconds(6);
+        this.EnemyState.Frozen = false;
+        this.EnemyState.Idle = true;
+        stompable.setTeen(true);
+    }
+
+    IEnumerator WaitForAttack()
+    {
+        yield return new WaitForSeconds(1);
+        this.EnemyState.Attack = false;
+        this.EnemyState.Idle = true;
+    }
+
+    IEnumerator WaitForIdle()
+    {
+        yield return new WaitForSeconds(1);
+        this.EnemyState.Attack = true;
+        this.EnemyState.Idle = false;
+    }
+
+    public void Fire()
+    {
+        Vector2 position = transform.position;
+        Instantiate(FireE08, position, Quaternion.identity);
+    }
+}
