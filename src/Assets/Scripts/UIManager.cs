@@ -298,13 +298,13 @@ public class UIManager : MonoBehaviour {
 
 	public void SetUIDiamond(int i){
 		if (i == 1) {
-			UIDiamond1.GetComponent<UIDiamon> ().state = true;
+			UIDiamond1.GetComponent<UiDiamondIcon> ().state = true;
 		}
 		if(i == 2){
-			UIDiamond2.GetComponent<UIDiamon> ().state = true;
+			UIDiamond2.GetComponent<UiDiamondIcon> ().state = true;
 		}
 		if(i == 3){
-			UIDiamond3.GetComponent<UIDiamon> ().state = true;
+			UIDiamond3.GetComponent<UiDiamondIcon> ().state = true;
 		}
 	}
 

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityStandardAssets.CrossPlatformInput;
 public class ItemCheeseCubeIce : MonoBehaviour {
 	
 	public float JumpY;

@@ -1,5 +1,4 @@
 using System.Collections;
-using MoreMountains.Tools;
 using UnityEngine;
 
 public class MainCharacter : MonoBehaviour

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using MoreMountains.CorgiEngine;
 
 public class StompableE03Bullet : MonoBehaviour
 {

@@ -1,4 +1,3 @@
-using CodeControl;
 using DG.Tweening;
 using System;
 using System.Collections;
@@ -94,8 +93,8 @@ public class EnemyE07 : MonoBehaviour
 
 	private void Start()
 	{
-		gameObject.tag = "Enemy";
-		gameObject.layer = 12;
+		base.gameObject.tag = "Enemy";
+		base.gameObject.layer = 12;
 		GameObject gameObject = GameObject.FindGameObjectWithTag("Player");
 		if (gameObject == null)
 		{

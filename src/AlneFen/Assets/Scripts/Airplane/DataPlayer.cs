@@ -25,7 +25,7 @@ using UnityEngine;
             level = PlayerPrefs.GetString("Level");
             lifes = PlayerPrefs.GetInt("Lifes");
             coin = PlayerPrefs.GetInt("Coin");
-            status = PlayerPrefs.GetInt("Status");
+            status = PlayerPrefs.GetInt("StatusPlayer");
         }
 
 

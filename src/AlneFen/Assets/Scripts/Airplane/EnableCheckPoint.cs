@@ -1,5 +1,4 @@
 using UnityEngine;
-using MoreMountains.CorgiEngine;
 
 public class EnableCheckPoint : MonoBehaviour
 {

@@ -1,7 +1,4 @@
-using MoreMountains.CorgiEngine;
-using MoreMountains.Tools;
 using UnityEngine;
-using UnityEngine.Audio;
 
 /// <summary>
 /// This class plays the looping background music clip through the sounds manager

@@ -262,7 +262,7 @@ public class EnemyBossB05 : MonoBehaviour {
 						checkRunFast=true;
 					if(_camera!=null)
 					{
-						_camera.GetComponent<CameraBoss>().Shake(shake);
+						_camera.GetComponent<CameraTank>().Shake(shake);
 					}
 					if(soundHit!=null)
 					{
@@ -294,7 +294,7 @@ public class EnemyBossB05 : MonoBehaviour {
 						GameObject e15Boss=(Instantiate(EnemyE15Boss,E15BossPos,Quaternion.identity)) as GameObject;
 					if(_camera!=null)
 					{
-						_camera.GetComponent<CameraBoss>().Shake(shake);
+						_camera.GetComponent<CameraTank>().Shake(shake);
 					}
 					if(soundHit!=null)
 					{

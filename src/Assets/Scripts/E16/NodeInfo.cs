@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NodeInfo : MonoBehaviour {
+	// the world-map nodes this one links to; a bonus node's Node[0] is the main node it branches from
+	public GameObject[] Node;
+}

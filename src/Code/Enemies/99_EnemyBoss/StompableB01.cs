@@ -1,0 +1,76 @@
+using UnityEngine;
+using System.Collections;
+
+public class StompableB01 : MonoBehaviour
+{
+	public bool hit;
+	public LayerMask PlayerMask;
+	protected BoxCollider2D _boxCollider;
+	public int NumberOfRays = 5;
+	public float KnockbackForce = 15;
+	private bool check = true;
+	private bool teen = true;
+
+	protected virtual void Start()
+	{
+		_boxCollider = GetComponent<BoxCollider2D>();
+	}
+
+	protected virtual void Update()
+	{
+		CastRaysAbove();
+	}
+	protected virtual void CastRaysAbove()
+	{
+		float RayLenght = 0.2f;
+		bool rayHit = false;
+		int rayHitIndex = 0;
+		Vector2 RayOriginLeft = new Vector2(_boxCollider.bounds.min.x, _boxCollider.bounds.max.y);
+		Vector2 RayOriginRight = new Vector2(_boxCollider.bounds.max.x, _boxCollider.bounds.max.y);
+		RaycastHit2D[] RaysHit = new RaycastHit2D[NumberOfRays];
+		for (int i = 0; i < NumberOfRays; i++)
+		{
+			Vector2 RayOrigin = Vector2.Lerp(RayOriginLeft, RayOriginRight, (float)i / (float)(NumberOfRays - 1));
+			RaysHit[i] = CorgiRayCast(RayOrigin, Vector2.up, RayLenght, PlayerMask, true, Color.black);
+			if (RaysHit[i])
+			{
+				rayHit = true;
+				rayHitIndex = i;
+				break;
+			}
+		}
+		if (rayHit && check)
+		{
+			check = false;
+			StartCoroutine("WaitForCheck");
+			Controller controller = RaysHit[rayHitIndex].collider.GetComponent<Controller>();
+
+			if (controller != null && teen && controller.State.IsFalling)
+			{
+				hit = true;
+				StartCoroutine("WaitForHit");
+				controller.SetVerticalForce(KnockbackForce);
+			}
+		}
+	}
+	IEnumerator WaitForHit()
+	{
+		yield return new WaitForSeconds(0.01f);
+		hit = false;
+	}
+	IEnumerator WaitForCheck()
+	{
+		yield return new WaitForSeconds(0.3f);
+		check = true;
+	}
+	public static RaycastHit2D CorgiRayCast(Vector2 rayOriginPoint, Vector2 rayDirection, float rayDistance, LayerMask mask, bool debug, Color color)
+	{
+		Debug.DrawRay(rayOriginPoint, rayDirection * rayDistance, color);
+		return Physics2D.Raycast(rayOriginPoint, rayDirection, rayDistance, mask);
+	}
+
+	public void setTeen(bool ten)
+	{
+		teen = ten;
+	}
+}

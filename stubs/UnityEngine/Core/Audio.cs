@@ -1,0 +1,37 @@
+// Stand-in for Unity's audio: clips are named placeholders and sources keep their settings; nothing is heard.
+namespace UnityEngine
+{
+	public enum AudioRolloffMode
+	{
+		Logarithmic,
+		Linear,
+		Custom
+	}
+
+	public class AudioClip : Object
+	{
+		// a blank placeholder: no sound, no length
+		public float length { get { return 0f; } }
+	}
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public bool loop;
+		public bool playOnAwake = true;
+		public float spatialBlend;
+		public AudioRolloffMode rolloffMode;
+		public float volume = 1f;
+		public bool isPlaying { get; private set; }
+
+		public void Play()
+		{
+			isPlaying = clip != null;
+		}
+
+		public void Stop()
+		{
+			isPlaying = false;
+		}
+	}
+}

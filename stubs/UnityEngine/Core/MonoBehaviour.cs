@@ -1,0 +1,74 @@
+// Stand-in for Unity's MonoBehaviour: a script whose messages the frame loop calls, with coroutines and Invoke.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class MonoBehaviour : Behaviour
+	{
+		internal bool awoken;
+		internal bool started;
+
+		public Coroutine StartCoroutine(string methodName)
+		{
+			return StartCoroutine(methodName, null);
+		}
+
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			IEnumerator routine = Hosting.Messages.CallForRoutine(this, methodName, value);
+			if (routine == null) {
+				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
+				return null;
+			}
+			return StartCoroutine(routine);
+		}
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (!go.activeInHierarchy) {
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return Hosting.Coroutines.Start(this, routine);
+		}
+
+		public void Invoke(string methodName, float time)
+		{
+			Hosting.Invokes.Add(this, methodName, time, -1f);
+		}
+
+		public void InvokeRepeating(string methodName, float time, float repeatRate)
+		{
+			Hosting.Invokes.Add(this, methodName, time, repeatRate);
+		}
+	}
+
+	public class YieldInstruction
+	{
+	}
+
+	public sealed class WaitForSeconds : YieldInstruction
+	{
+		internal readonly float seconds;
+
+		public WaitForSeconds(float seconds)
+		{
+			this.seconds = seconds;
+		}
+	}
+
+	public sealed class Coroutine : YieldInstruction
+	{
+		internal MonoBehaviour owner;
+		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+		internal Coroutine waitFor;
+		internal double resumeAt;
+		internal int resumeFrame;
+		internal bool done;
+
+		internal Coroutine()
+		{
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.Hosting;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Runs a scene as the host does: a clean player with its own PlayerPrefs file, the scene's log kept for asserts.
+static class Play
+{
+	public static readonly string Scenes = Path.Combine(AppContext.BaseDirectory, "scenes");
+	public static StringWriter Log;
+
+	public static void Start(string sceneText, string prefs = "")
+	{
+		Begin(prefs);
+		Engine.LoadSceneText(sceneText, Scenes);
+	}
+
+	public static void File(string path, string prefs = "")
+	{
+		Begin(prefs);
+		Engine.LoadScene(path);
+	}
+
+	static void Begin(string prefs)
+	{
+		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		System.IO.File.WriteAllText(file, prefs.Replace(";", "\n").Replace("=", "\t"));
+		Log = new StringWriter();
+		Engine.Output = Log;
+		Engine.Reset(file);
+	}
+
+	public static void Frames(int n)
+	{
+		Engine.Run(n);
+	}
+
+	public static GameObject Find(string name)
+	{
+		return GameObject.Find(name);
+	}
+
+	public static T Get<T>(string name)
+	{
+		return GameObject.Find(name).GetComponent<T>();
+	}
+}
