@@ -4,7 +4,6 @@ namespace UnityEngine
 	public static class Application
 	{
 		public static int loadedLevel { get { return Hosting.Engine.SceneIndex(Hosting.Engine.CurrentScene); } }
-		public static string loadedLevelName { get { return Hosting.Engine.CurrentScene; } }
 
 		public static void LoadLevel(string name)
 		{

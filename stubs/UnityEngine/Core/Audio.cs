@@ -22,16 +22,16 @@ namespace UnityEngine
 		public float spatialBlend;
 		public AudioRolloffMode rolloffMode;
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
+		internal bool playing;
 
 		public void Play()
 		{
-			isPlaying = clip != null;
+			playing = clip != null;
 		}
 
 		public void Stop()
 		{
-			isPlaying = false;
+			playing = false;
 		}
 	}
 }

@@ -30,11 +30,6 @@ namespace UnityEngine
 			set { gameObject.name = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return gameObject.CompareTag(tag);
-		}
-
 		public T GetComponent<T>()
 		{
 			return gameObject.GetComponent<T>();
@@ -81,6 +76,6 @@ namespace UnityEngine
 			set { enabledValue = value; }
 		}
 
-		public bool isActiveAndEnabled { get { return enabledValue && go != null && go.activeInHierarchy; } }
+		internal bool isActiveAndEnabled { get { return enabledValue && go != null && go.activeInHierarchy; } }
 	}
 }

@@ -8,11 +8,6 @@ namespace UnityEngine
 			Hosting.Engine.Print("[frame " + Hosting.World.frame + "] " + Text(message));
 		}
 
-		public static void LogWarning(object message)
-		{
-			Hosting.Engine.Print("[frame " + Hosting.World.frame + "] WARNING " + Text(message));
-		}
-
 		public static void LogError(object message)
 		{
 			Hosting.Engine.Print("[frame " + Hosting.World.frame + "] ERROR " + Text(message));
@@ -27,14 +22,6 @@ namespace UnityEngine
 		}
 
 		public static void DrawLine(Vector3 start, Vector3 end)
-		{
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end, Color color)
-		{
-		}
-
-		public static void DrawRay(Vector3 start, Vector3 dir)
 		{
 		}
 

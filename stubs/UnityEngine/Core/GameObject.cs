@@ -52,11 +52,6 @@ namespace UnityEngine
 			set { tagValue = value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return tagValue == tag;
-		}
-
 		public bool activeSelf { get { return activeSelfValue; } }
 
 		public bool activeInHierarchy
@@ -200,22 +195,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in Hosting.World.LiveObjects()) {
-				if (go.activeInHierarchy && go.tagValue == tag) {
-					found.Add(go);
-				}
-			}
-			return found.ToArray();
 		}
 	}
 }

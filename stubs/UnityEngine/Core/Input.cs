@@ -11,30 +11,26 @@ namespace UnityEngine
 
 	public static class Input
 	{
-		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 		static readonly HashSet<KeyCode> released = new HashSet<KeyCode>();
 		static bool mouseDown;
 		static Vector3 mouse;
 
 		public static Vector3 mousePosition { get { return mouse; } }
 
-		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return pressed.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return released.Contains(key); }
+		public static bool GetKeyUp(KeyCode key)
+		{
+			return released.Contains(key);
+		}
 
 		public static bool GetMouseButtonDown(int button)
 		{
 			return button == 0 && mouseDown;
 		}
 
+		// the game reads only key releases
 		internal static void Key(KeyCode key, bool down)
 		{
-			if (down) {
-				held.Add(key);
-				pressed.Add(key);
-			} else {
-				held.Remove(key);
+			if (!down) {
 				released.Add(key);
 			}
 		}
@@ -47,7 +43,6 @@ namespace UnityEngine
 
 		internal static void EndFrame()
 		{
-			pressed.Clear();
 			released.Clear();
 			mouseDown = false;
 		}
@@ -55,7 +50,6 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			EndFrame();
-			held.Clear();
 			mouse = Vector3.zero;
 		}
 	}

@@ -48,28 +48,11 @@ namespace UnityEngine
 			File.WriteAllLines(FilePath, lines);
 		}
 
-		public static bool HasKey(string key)
-		{
-			return Values.ContainsKey(key);
-		}
-
 		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
-		public static int GetInt(string key, int defaultValue)
 		{
 			string v;
 			int i;
-			return Values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			string v;
-			float f;
-			return Values.TryGetValue(key, out v) && float.TryParse(v, NumberStyles.Float, CultureInfo.InvariantCulture, out f) ? f : defaultValue;
+			return Values.TryGetValue(key, out v) && int.TryParse(v, NumberStyles.Integer, CultureInfo.InvariantCulture, out i) ? i : 0;
 		}
 
 		public static string GetString(string key)
@@ -81,12 +64,6 @@ namespace UnityEngine
 		public static void SetInt(string key, int value)
 		{
 			Values[key] = value.ToString(CultureInfo.InvariantCulture);
-			Save();
-		}
-
-		public static void SetFloat(string key, float value)
-		{
-			Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
 			Save();
 		}
 

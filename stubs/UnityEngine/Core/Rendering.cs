@@ -10,14 +10,7 @@ namespace UnityEngine
 		public Material material
 		{
 			get { return materialValue ?? (materialValue = new Material()); }
-			set { materialValue = value; }
 		}
-	}
-
-	public class SpriteRenderer : Renderer
-	{
-		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 	public class TrailRenderer : Renderer

@@ -6,7 +6,6 @@ namespace UnityEngine
 		public static float deltaTime { get { return Hosting.World.deltaTime; } }
 		public static float fixedDeltaTime { get { return Hosting.World.FrameTime; } }
 		public static float time { get { return (float)Hosting.World.now; } }
-		public static int frameCount { get { return Hosting.World.frame; } }
 
 		public static float timeScale
 		{

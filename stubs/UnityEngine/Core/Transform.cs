@@ -31,33 +31,18 @@ namespace UnityEngine
 			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
 		}
 
-		public Vector3 eulerAngles
-		{
-			get { return rotation.eulerAngles; }
-			set { rotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 localEulerAngles
-		{
-			get { return localRotation.eulerAngles; }
-			set { localRotation = Quaternion.Euler(value); }
-		}
-
-		public Vector3 lossyScale
+		internal Vector3 lossyScale
 		{
 			get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); }
 		}
 
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public Vector3 TransformPoint(Vector3 point)
+		internal Vector3 TransformPoint(Vector3 point)
 		{
 			Vector3 v = localPosition + localRotation * Vector3.Scale(localScale, point);
 			return parentValue == null ? v : parentValue.TransformPoint(v);
 		}
 
-		public Vector3 InverseTransformPoint(Vector3 point)
+		internal Vector3 InverseTransformPoint(Vector3 point)
 		{
 			Vector3 v = parentValue == null ? point : parentValue.InverseTransformPoint(point);
 			v = Quaternion.Inverse(localRotation) * (v - localPosition);
@@ -75,7 +60,7 @@ namespace UnityEngine
 			set { SetParent(value, true); }
 		}
 
-		public Transform root
+		internal Transform root
 		{
 			get
 			{

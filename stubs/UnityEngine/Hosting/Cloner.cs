@@ -74,7 +74,7 @@ namespace UnityEngine.Hosting
 					if (f.IsInitOnly || identity.Contains(f.Name)) {
 						continue;
 					}
-					if (!engine && (!f.IsPublic || f.IsNotSerialized || !Serialized(f.FieldType))) {
+					if (!engine && (!f.IsPublic || !Serialized(f.FieldType))) {
 						continue;
 					}
 					f.SetValue(copy, Remap(f.GetValue(source), map));

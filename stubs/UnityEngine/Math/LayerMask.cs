@@ -14,22 +14,10 @@ namespace UnityEngine
 			{ "MovingPlatforms", 19 }, { "OneWayPlatforms", 20 }, { "OneWayDownPlatforms", 21 }
 		};
 
-		public int value { get { return mask; } set { mask = value; } }
-
 		public static int NameToLayer(string layerName)
 		{
 			int layer;
 			return layerName != null && layers.TryGetValue(layerName, out layer) ? layer : -1;
-		}
-
-		public static string LayerToName(int layer)
-		{
-			foreach (KeyValuePair<string, int> pair in layers) {
-				if (pair.Value == layer) {
-					return pair.Key;
-				}
-			}
-			return "";
 		}
 
 		public static implicit operator int(LayerMask mask) { return mask.mask; }

@@ -5,23 +5,12 @@ namespace UnityEngine
 {
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
-		public const float Infinity = float.PositiveInfinity;
-		public const float Deg2Rad = PI / 180f;
-		public const float Rad2Deg = 180f / PI;
+		internal const float Infinity = float.PositiveInfinity;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int value) { return Math.Abs(value); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
-		public static int Min(int a, int b) { return a < b ? a : b; }
-		public static int Max(int a, int b) { return a > b ? a : b; }
-		public static float Sin(float f) { return (float)Math.Sin(f); }
-		public static float Cos(float f) { return (float)Math.Cos(f); }
-		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 
 		public static float Clamp(float value, float min, float max)
 		{
@@ -31,15 +20,7 @@ namespace UnityEngine
 			return value > max ? max : value;
 		}
 
-		public static int Clamp(int value, int min, int max)
-		{
-			if (value < min) {
-				return min;
-			}
-			return value > max ? max : value;
-		}
-
-		public static float Clamp01(float value)
+		internal static float Clamp01(float value)
 		{
 			return Clamp(value, 0f, 1f);
 		}
@@ -51,7 +32,7 @@ namespace UnityEngine
 
 		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
 		{
-			smoothTime = Max(0.0001f, smoothTime);
+			smoothTime = Math.Max(0.0001f, smoothTime);
 			float deltaTime = Time.deltaTime;
 			float omega = 2f / smoothTime;
 			float x = omega * deltaTime;

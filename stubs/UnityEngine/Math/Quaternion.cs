@@ -28,7 +28,7 @@ namespace UnityEngine
 			return qy * qx * qz;
 		}
 
-		public static Quaternion Euler(Vector3 euler)
+		internal static Quaternion Euler(Vector3 euler)
 		{
 			return Euler(euler.x, euler.y, euler.z);
 		}
@@ -68,7 +68,7 @@ namespace UnityEngine
 			return (float)d;
 		}
 
-		public static Quaternion Inverse(Quaternion q)
+		internal static Quaternion Inverse(Quaternion q)
 		{
 			return new Quaternion(-q.x, -q.y, -q.z, q.w);
 		}

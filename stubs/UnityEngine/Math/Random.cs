@@ -10,8 +10,6 @@ namespace UnityEngine
 			generator = new System.Random(0);
 		}
 
-		public static float value { get { return (float)generator.NextDouble(); } }
-
 		public static float Range(float min, float max)
 		{
 			return min + (float)generator.NextDouble() * (max - min);

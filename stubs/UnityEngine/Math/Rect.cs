@@ -43,15 +43,5 @@ namespace UnityEngine
 		public Vector3 size { get { return extents * 2f; } }
 		public Vector3 min { get { return center - extents; } }
 		public Vector3 max { get { return center + extents; } }
-
-		public bool Intersects(Bounds other)
-		{
-			return min.x <= other.max.x && max.x >= other.min.x && min.y <= other.max.y && max.y >= other.min.y;
-		}
-
-		public bool Contains(Vector3 point)
-		{
-			return point.x >= min.x && point.x <= max.x && point.y >= min.y && point.y <= max.y;
-		}
 	}
 }

@@ -8,7 +8,6 @@ namespace UnityEngine
 		internal Vector2 velocityValue;
 		public float gravityScale = 1f;
 		public bool isKinematic;
-		public float mass = 1f;
 		internal bool sleeping;
 
 		public Vector2 velocity
@@ -23,17 +22,12 @@ namespace UnityEngine
 
 		public void AddForce(Vector2 force)
 		{
-			velocity += force / mass * Time.fixedDeltaTime;
+			velocity += force * Time.fixedDeltaTime;
 		}
 
 		public void Sleep()
 		{
 			sleeping = true;
-		}
-
-		public void WakeUp()
-		{
-			sleeping = false;
 		}
 	}
 
@@ -43,10 +37,6 @@ namespace UnityEngine
 		public Vector2 point;
 		public Vector2 normal;
 		public float distance;
-		public float fraction;
-
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
-		public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
 
 		public static implicit operator bool(RaycastHit2D hit)
 		{
@@ -56,18 +46,7 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public const int DefaultRaycastLayers = -5;
-		public static Vector2 gravity = new Vector2(0f, -9.81f);
-
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction)
-		{
-			return Raycast(origin, direction, Mathf.Infinity, DefaultRaycastLayers);
-		}
-
-		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance)
-		{
-			return Raycast(origin, direction, distance, DefaultRaycastLayers);
-		}
+		internal static readonly Vector2 gravity = new Vector2(0f, -9.81f);
 
 		public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
 		{
@@ -89,15 +68,9 @@ namespace UnityEngine
 					best.distance = d;
 					best.point = origin + dir * d;
 					best.normal = n;
-					best.fraction = float.IsInfinity(distance) || distance == 0f ? 0f : d / distance;
 				}
 			}
 			return best;
-		}
-
-		public static Collider2D OverlapCircle(Vector2 point, float radius)
-		{
-			return OverlapCircle(point, radius, DefaultRaycastLayers);
 		}
 
 		public static Collider2D OverlapCircle(Vector2 point, float radius, int layerMask)
