@@ -15,8 +15,8 @@ public class PlayerMenuDemoTests
 		for (int i = 0; i < 460; i++) {
 			Engine.Step();
 			Vector3 p = player.transform.position;
-			maxX = Mathf.Max(maxX, p.x);
-			maxY = Mathf.Max(maxY, p.y);
+			maxX = System.Math.Max(maxX, p.x);
+			maxY = System.Math.Max(maxY, p.y);
 			crouched |= player.BehaviorState.Crouching;
 			fired |= GameObject.Find("Fireball(Clone)") != null;
 			if (i == 49) {
