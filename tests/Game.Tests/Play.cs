@@ -18,10 +18,17 @@ static class Play
 		Engine.LoadSceneText(sceneText, Scenes);
 	}
 
-	public static void File(string path, string prefs = "")
+	public static void File(string name, string prefs = "")
 	{
 		Begin(prefs);
-		Engine.LoadScene(path);
+		Engine.LoadScene(Path.Combine(Scenes, name));
+	}
+
+	// the scene's objects without its `at` lines, for a test that plays them itself
+	public static void Objects(string name, string prefs = "")
+	{
+		string[] lines = System.IO.File.ReadAllLines(Path.Combine(Scenes, name));
+		Start(string.Join("\n", Array.FindAll(lines, l => !l.StartsWith("at "))), prefs);
 	}
 
 	static void Begin(string prefs)

@@ -8,7 +8,7 @@ public class PlayerMenuDemoTests
 	[Fact]
 	public void TheMenuCharacterRunsJumpsCrouchesAndThrowsFireOnItsOwn()
 	{
-		Play.File(Path.Combine(System.AppContext.BaseDirectory, "example", "menu.scene"));
+		Play.File(Path.Combine("..", "example", "menu.scene"));
 		MainCharacter player = Play.Get<MainCharacter>("Player");
 		float maxX = float.MinValue, maxY = float.MinValue;
 		bool crouched = false, fired = false;

@@ -91,7 +91,6 @@ public class ProjectileB : MonoBehaviour
 	{
 		yield return new WaitForSeconds(0.4f);
 		Object.Destroy(base.gameObject);
-		MainCharacter.instance.CalculatorNumber(true);
 	}
 
 	private void Run()

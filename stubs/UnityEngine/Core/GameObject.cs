@@ -10,7 +10,7 @@ namespace UnityEngine
 		internal bool activeSelfValue = true;
 		internal bool template;
 		internal bool persistent;
-		Transform transformValue;
+		internal Transform transformValue;
 		string tagValue = "Untagged";
 
 		public int layer;

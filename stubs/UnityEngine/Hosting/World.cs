@@ -19,7 +19,9 @@ namespace UnityEngine.Hosting
 		internal static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray()) {
-				MarkDestroyed(go);
+				if (!go.destroyed) {
+					MarkDestroyed(go);
+				}
 			}
 			objects.Clear();
 			destroys.Clear();
@@ -48,7 +50,7 @@ namespace UnityEngine.Hosting
 		internal static bool MatchesPath(GameObject go, string path)
 		{
 			string[] parts = path.TrimStart('/').Split('/');
-			Transform t = go.transform;
+			Transform t = go.transformValue;
 			for (int i = parts.Length - 1; i >= 0; i--) {
 				if (t == null || t.go.name != parts[i]) {
 					return false;
@@ -134,7 +136,7 @@ namespace UnityEngine.Hosting
 		internal static List<GameObject> Hierarchy(GameObject root)
 		{
 			List<GameObject> all = new List<GameObject>();
-			Collect(root.transform, all);
+			Collect(root.transformValue, all);
 			return all;
 		}
 
@@ -256,7 +258,7 @@ namespace UnityEngine.Hosting
 					if (go.template) {
 						continue;
 					}
-					Transform t = go.transform;
+					Transform t = go.transformValue;
 					if (t.parentValue != null) {
 						t.parentValue.children.Remove(t);
 						t.parentValue = null;
@@ -284,7 +286,7 @@ namespace UnityEngine.Hosting
 		internal static void ClearScene()
 		{
 			foreach (GameObject go in LiveObjects()) {
-				if (go.transform.parentValue == null && !go.persistent) {
+				if (go.transformValue.parentValue == null && !go.persistent) {
 					MarkDestroyed(go);
 				}
 			}
