@@ -11,6 +11,7 @@ static class Play
 {
 	public static readonly string Scenes = Path.Combine(AppContext.BaseDirectory, "scenes");
 	public static StringWriter Log;
+	public static string Prefs;
 
 	public static void Start(string sceneText, string prefs = "")
 	{
@@ -33,11 +34,17 @@ static class Play
 
 	static void Begin(string prefs)
 	{
-		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
-		System.IO.File.WriteAllText(file, prefs.Replace(";", "\n").Replace("=", "\t"));
+		Prefs = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".txt");
+		System.IO.File.WriteAllText(Prefs, prefs.Replace(";", "\n").Replace("=", "\t"));
+		Restart();
+	}
+
+	// a new start of the game on the PlayerPrefs the last run left
+	public static void Restart()
+	{
 		Log = new StringWriter();
 		Engine.Output = Log;
-		Engine.Reset(file);
+		Engine.Reset(Prefs);
 	}
 
 	public static void Frames(int n)

@@ -66,11 +66,12 @@ public class GameManager : PersistentSingleton<GameManager> {
 		}
 	}
 
-	// takes the figures again from what is saved
+	// takes the figures again from what the player's data keeps
 	public void Reset () {
-		Points = PlayerPrefs.GetInt ("PointPlaying");
-		Lifes = PlayerPrefs.GetInt ("Lifes");
-		Coin = PlayerPrefs.GetInt ("Coin");
+		DataPlayer.Instance.LoadData ();
+		Points = DataPlayer.Instance.point;
+		Lifes = DataPlayer.Instance.lifes;
+		Coin = DataPlayer.Instance.coin;
 		demEnemy = 0;
 		PointDemEnemy = 50;
 		if (UIManager.Instance != null) {
@@ -83,7 +84,7 @@ public class GameManager : PersistentSingleton<GameManager> {
 
 	public void AddPoints (int pointsToAdd) {
 		Points += pointsToAdd;
-		PlayerPrefs.SetInt ("PointPlaying", Points);
+		DataPlayer.Instance.WriteData ();
 		if (UIManager.Instance != null) {
 			UIManager.Instance.RefreshPoints ();
 		}
@@ -91,7 +92,7 @@ public class GameManager : PersistentSingleton<GameManager> {
 
 	public void AddLifes (int lifesToAdd) {
 		Lifes += lifesToAdd;
-		PlayerPrefs.SetInt ("Lifes", Lifes);
+		DataPlayer.Instance.WriteData ();
 		if (UIManager.Instance != null) {
 			UIManager.Instance.SetLifes (Lifes);
 		}
@@ -99,7 +100,7 @@ public class GameManager : PersistentSingleton<GameManager> {
 
 	public void AddCoin (int coinToAdd) {
 		Coin += coinToAdd;
-		PlayerPrefs.SetInt ("Coin", Coin);
+		DataPlayer.Instance.WriteData ();
 		if (UIManager.Instance != null) {
 			UIManager.Instance.SetCoin (Coin);
 		}

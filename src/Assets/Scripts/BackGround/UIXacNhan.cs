@@ -94,6 +94,7 @@ public class UIXacNhan : MonoBehaviour {
 		check5=false;
 		check6=false;
 		check7=false;
+		check8=false;
 		SetActiveUIXacNhan (false);
 	}
 }

@@ -21,7 +21,7 @@ using UnityEngine;
 
         public void LoadData()
         {
-            point = PlayerPrefs.GetInt("Points");
+            point = PlayerPrefs.GetInt("PointPlaying");
             level = PlayerPrefs.GetString("Level");
             lifes = PlayerPrefs.GetInt("Lifes");
             coin = PlayerPrefs.GetInt("Coin");
@@ -31,7 +31,7 @@ using UnityEngine;
 
         public void WriteData()
         {
-            PlayerPrefs.SetInt("Points", GameManager.Instance.Points);
+            PlayerPrefs.SetInt("PointPlaying", GameManager.Instance.Points);
             PlayerPrefs.SetString("Level", GameManager.Instance.Level);
             PlayerPrefs.SetInt("Lifes", GameManager.Instance.Lifes);
             PlayerPrefs.SetInt("Coin", GameManager.Instance.Coin);
