@@ -4,7 +4,7 @@ public class SpawmEnemy : MonoBehaviour
 {
 	private bool check;
 
-	private GameObject gameObj;
+	public GameObject gameObj;
 
 	private void Start()
 	{

@@ -88,7 +88,7 @@ namespace UnityEngine
 
 namespace UnityEngine.Hosting
 {
-	// the physics step: dynamic bodies fall and stop on solid colliders, then trigger messages by Unity's rule
+	// the physics step: kinematic bodies move by their velocity, dynamic ones fall and stop on solid colliders, then trigger messages by Unity's rule
 	static class Physics
 	{
 		const float ContactOffset = 0.01f;
@@ -121,8 +121,12 @@ namespace UnityEngine.Hosting
 			List<Collider2D> colliders = Colliders();
 			foreach (GameObject go in World.LiveObjects()) {
 				Rigidbody2D body = go.activeInHierarchy ? go.GetComponent<Rigidbody2D>() : null;
-				if (body != null && !body.isKinematic && !body.sleeping) {
-					Move(body, colliders, dt);
+				if (body != null && !body.sleeping) {
+					if (body.isKinematic) {
+						go.transform.position += (Vector3)(body.velocityValue * dt);
+					} else {
+						Move(body, colliders, dt);
+					}
 				}
 			}
 			Triggers(Colliders());

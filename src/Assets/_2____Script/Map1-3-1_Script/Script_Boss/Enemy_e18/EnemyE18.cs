@@ -207,7 +207,7 @@ public class EnemyE18 : MonoBehaviour
 			SpeedDie = new Vector2(ValueDie, SpeedDie.y);
 			aiSimpleWalk.SetSpeedJump(SpeedDie);
 			
-			StartCoroutine("WaitForDie");                   
+			StartCoroutine("WaitForDie2");                   
         }
     }
     void Die2()
