@@ -14,7 +14,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				foreach (GameObject go in Hosting.World.LiveObjects()) {
+				foreach (GameObject go in Hosting.World.Objects) {
 					if (go.activeInHierarchy && go.tag == "MainCamera") {
 						Camera c = go.GetComponent<Camera>();
 						if (c != null && c.enabled) {

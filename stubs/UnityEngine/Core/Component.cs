@@ -73,7 +73,11 @@ namespace UnityEngine
 		public bool enabled
 		{
 			get { return enabledValue; }
-			set { enabledValue = value; }
+			set
+			{
+				enabledValue = value;
+				Hosting.World.version++;
+			}
 		}
 
 		internal bool isActiveAndEnabled { get { return enabledValue && go != null && go.activeInHierarchy; } }

@@ -179,7 +179,7 @@ namespace UnityEngine
 
 		public static GameObject Find(string name)
 		{
-			foreach (GameObject go in Hosting.World.LiveObjects()) {
+			foreach (GameObject go in Hosting.World.Objects) {
 				if (go.activeInHierarchy && Hosting.World.MatchesPath(go, name)) {
 					return go;
 				}
@@ -189,7 +189,7 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (GameObject go in Hosting.World.LiveObjects()) {
+			foreach (GameObject go in Hosting.World.Objects) {
 				if (go.activeInHierarchy && go.tagValue == tag) {
 					return go;
 				}

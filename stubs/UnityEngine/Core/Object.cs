@@ -122,7 +122,7 @@ namespace UnityEngine
 
 		public static Object FindObjectOfType(Type type)
 		{
-			foreach (GameObject go in Hosting.World.LiveObjects()) {
+			foreach (GameObject go in Hosting.World.Objects) {
 				if (!go.activeInHierarchy) {
 					continue;
 				}

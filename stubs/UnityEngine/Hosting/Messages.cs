@@ -9,13 +9,16 @@ namespace UnityEngine.Hosting
 	static class Messages
 	{
 		const BindingFlags Flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-		static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
+		static readonly Dictionary<Type, Dictionary<string, MethodInfo>> cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		internal static MethodInfo Find(Type type, string name)
 		{
-			string key = type.FullName + "::" + name;
+			Dictionary<string, MethodInfo> methods;
+			if (!cache.TryGetValue(type, out methods)) {
+				methods = cache[type] = new Dictionary<string, MethodInfo>();
+			}
 			MethodInfo found;
-			if (cache.TryGetValue(key, out found)) {
+			if (methods.TryGetValue(name, out found)) {
 				return found;
 			}
 			for (Type t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType) {
@@ -29,7 +32,7 @@ namespace UnityEngine.Hosting
 					break;
 				}
 			}
-			cache[key] = found;
+			methods[name] = found;
 			return found;
 		}
 

@@ -10,6 +10,8 @@ namespace UnityEngine.Hosting
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
+		// counts every change of which objects, components and colliders are live, enabled and active
+		internal static int version;
 		internal static int frame;
 		internal static double now;
 		internal static float timeScale = 1f;
@@ -29,6 +31,7 @@ namespace UnityEngine.Hosting
 			Invokes.Clear();
 			Physics.Clear();
 			Visibility.Clear();
+			version++;
 			frame = 0;
 			now = 0;
 			timeScale = 1f;
@@ -39,13 +42,17 @@ namespace UnityEngine.Hosting
 		internal static void Register(GameObject go)
 		{
 			objects.Add(go);
+			version++;
 		}
 
+		// the live objects as they are now, for a loop that runs the game's code
 		internal static List<GameObject> LiveObjects()
 		{
-			objects.RemoveAll(o => o.destroyed);
 			return new List<GameObject>(objects);
 		}
+
+		// the live objects themselves, for a search that runs none
+		internal static List<GameObject> Objects { get { return objects; } }
 
 		internal static bool MatchesPath(GameObject go, string path)
 		{
@@ -75,6 +82,7 @@ namespace UnityEngine.Hosting
 			Component c = (Component)Activator.CreateInstance(type, true);
 			c.go = go;
 			go.components.Add(c);
+			version++;
 			return c;
 		}
 
@@ -156,6 +164,7 @@ namespace UnityEngine.Hosting
 		// after SetActive or a new parent: scripts that became active wake, those that went inactive lose their coroutines
 		internal static void ActivationChanged(GameObject root, List<GameObject> activeBefore)
 		{
+			version++;
 			if (!root.live) {
 				return;
 			}
@@ -269,7 +278,9 @@ namespace UnityEngine.Hosting
 					c.go.components.Remove(c);
 					c.destroyed = true;
 				}
+				version++;
 			}
+			objects.RemoveAll(o => o.destroyed);
 		}
 
 		static void MarkDestroyed(GameObject go)
@@ -293,6 +304,7 @@ namespace UnityEngine.Hosting
 			objects.RemoveAll(o => o.destroyed);
 			destroys.RemoveAll(d => d.Key.destroyed);
 			Visibility.Clear();
+			version++;
 		}
 	}
 }

@@ -99,10 +99,17 @@ namespace UnityEngine.Hosting
 			touching.Clear();
 		}
 
+		static List<Collider2D> colliders = new List<Collider2D>();
+		static int collidersVersion = -1;
+
+		// the enabled colliders of the live active objects, gathered again only after a change
 		internal static List<Collider2D> Colliders()
 		{
+			if (collidersVersion == World.version) {
+				return colliders;
+			}
 			List<Collider2D> all = new List<Collider2D>();
-			foreach (GameObject go in World.LiveObjects()) {
+			foreach (GameObject go in World.Objects) {
 				if (!go.activeInHierarchy) {
 					continue;
 				}
@@ -113,13 +120,15 @@ namespace UnityEngine.Hosting
 					}
 				}
 			}
+			colliders = all;
+			collidersVersion = World.version;
 			return all;
 		}
 
 		internal static void Step(float dt)
 		{
 			List<Collider2D> colliders = Colliders();
-			foreach (GameObject go in World.LiveObjects()) {
+			foreach (GameObject go in World.Objects) {
 				Rigidbody2D body = go.activeInHierarchy ? go.GetComponent<Rigidbody2D>() : null;
 				if (body != null && !body.sleeping) {
 					if (body.isKinematic) {
