@@ -49,7 +49,7 @@ public class EnemyE05 : MonoBehaviour
 	void check(){
 		if (stompable.hit && check1) {
 			check1 = false;	
-			StartCoroutine("WaitForHeath");
+			StartCoroutine("WaitForDie");
 			PersistentSingleton<GameManager>.Instance.AddPoints (200 + 200 * PersistentSingleton<GameManager>.Instance.demEnemy);
 			PersistentSingleton<GameManager>.Instance.demEnemy ++;
 			if (EnemyStomp != null)

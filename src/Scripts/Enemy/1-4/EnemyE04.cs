@@ -477,7 +477,7 @@ public class EnemyE04 : MonoBehaviour
             if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy" && this.gameObject.tag == "Enemy")
             {
                 if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin
-                    || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold))
+                    || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
                 {
                     EnemyState.Die1 = true;
                     HitDie();
@@ -580,7 +580,7 @@ public class EnemyE04 : MonoBehaviour
             }
             if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy" && this.gameObject.tag == "Enemy")
             {
-                if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold)
+                if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold)
                 {
                     EnemyState.Die1 = true;
                     HitDie();

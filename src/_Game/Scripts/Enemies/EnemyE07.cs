@@ -532,7 +532,7 @@ public class EnemyE07 : MonoBehaviour
 			}
 			if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy" && !EnemyState.WalkDigging)
 			{
-				if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold))
+				if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
 				{
 					EnemyState.Die1 = true;
 					HitDie();
@@ -632,7 +632,7 @@ public class EnemyE07 : MonoBehaviour
 			}
 			if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy" && !EnemyState.WalkDigging)
 			{
-				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold)
+				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold)
 				{
 					EnemyState.Die1 = true;
 					HitDie();

@@ -587,7 +587,7 @@ public class EnemyE06 : MonoBehaviour
                 {
                     //1Die
                     if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen &&
-                                                                             gameObj.GetComponent<EnemyE16>().FrozenHold))
+                                                                             gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
                     {
                         EnemyState.Die1 = true;
                         HitDie();
@@ -722,7 +722,7 @@ public class EnemyE06 : MonoBehaviour
                 {
                     //1Die
                     if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen &&
-                         gameObj.GetComponent<EnemyE07>().FrozenHold))
+                         gameObj.GetComponent<EnemyE07B>().FrozenHold))
                     {
                         EnemyState.Die1 = true;
                         HitDie();

@@ -379,7 +379,7 @@ public class EnemyE08C : MonoBehaviour
 			if (gameObj.GetComponent<EnemyE16IdleBullet> () != null && collider2D.tag == "Enemy")
 			{
 				if (gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Spin ||
-					(gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold)) 
+					(gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold)) 
 				{
 					this.EnemyState.Die1 = true;
 					HitDie ();
@@ -484,7 +484,7 @@ public class EnemyE08C : MonoBehaviour
 
 			if (gameObj.GetComponent<EnemyE07B> () != null && collider2D.tag == "Enemy")
 			{
-				if (gameObj.GetComponent<EnemyE07B> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold) 
+				if (gameObj.GetComponent<EnemyE07B> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold) 
 				{
 					this.EnemyState.Die1 = true;
 					HitDie ();

@@ -522,7 +522,7 @@ public class EnemyE07B : MonoBehaviour
             if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy" && !EnemyState.Idle)
             {
                 if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin ||
-                    gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold)
+                    gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold)
                 {
                     EnemyState.Die1 = true;
                     HitDie();

@@ -36,6 +36,7 @@ public class EnemyE08B : MonoBehaviour
 
     private void Update()
     {
+        Check();
     }
 
     private void Check()
