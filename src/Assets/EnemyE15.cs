@@ -579,7 +579,7 @@ public class EnemyE15 : MonoBehaviour
             {
                 if (collider2D.tag == "Enemy")
                 {
-                    if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold)
+                    if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold)
                     {
                         EnemyState.Die1 = true;
                         HitDie();
@@ -694,7 +694,7 @@ public class EnemyE15 : MonoBehaviour
             {
                 if (collider2D.tag == "Enemy")
                 {
-                    if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold)
+                    if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold)
                     {
                         EnemyState.Die1 = true;
                         HitDie();

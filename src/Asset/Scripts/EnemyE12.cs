@@ -539,7 +539,7 @@ public class EnemyE12 : MonoBehaviour
             {
                 if(collider2D.tag == "Enemy")
                 {
-                    if(gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true) && gameObj.GetComponent<EnemyE16>().FrozenHold)
+                    if(gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true) && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold)
                     {
                         EnemyState.Die = true;
                         HitDie();
@@ -598,7 +598,7 @@ public class EnemyE12 : MonoBehaviour
             {
                 if (collider2D.tag == "Enemy")
                 {
-                    if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true) && gameObj.GetComponent<EnemyE07>().FrozenHold)
+                    if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true) && gameObj.GetComponent<EnemyE07B>().FrozenHold)
                     {
                         EnemyState.Die = true;
                         HitDie();

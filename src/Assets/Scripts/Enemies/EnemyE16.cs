@@ -915,7 +915,7 @@ public class EnemyE16: MonoBehaviour
             if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy")
             {
                 if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin
-                     || (this.gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && this.gameObj.GetComponent<EnemyE16>().FrozenHold))
+                     || (this.gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && this.gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
                 {
                     EnemyState.Die1 = true;
 
@@ -1055,7 +1055,7 @@ public class EnemyE16: MonoBehaviour
             this.gameObj = collider2D.gameObject;
             if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy")
             {
-                if ((this.gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && this.gameObj.GetComponent<EnemyE07>().FrozenHold))
+                if ((this.gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && this.gameObj.GetComponent<EnemyE07B>().FrozenHold))
                 {
                     EnemyState.Die1 = true;
 

@@ -447,7 +447,7 @@ public class EnemyE14 : MonoBehaviour
 			//E16Bullet
 			if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy")
 			{
-				if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold == true))
+				if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold == true))
 				{
 					EnemyState.Die1 = true;
 					HitDie();
@@ -568,7 +568,7 @@ public class EnemyE14 : MonoBehaviour
 			//E07B
 			if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy")
 			{
-				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold == true)
+				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold == true)
 				{
 					EnemyState.Die1 = true;
 					HitDie();

@@ -496,7 +496,7 @@ public class EnemyE11 : MonoBehaviour
 			{
 				if(collider2D.tag == "Enemy" 
 					&& (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true 
-						|| (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16>().FrozenHold == true )))
+						|| (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold == true )))
 				{
 					EnemyState.Die1 = true;
 					HitDie();
@@ -610,7 +610,7 @@ public class EnemyE11 : MonoBehaviour
 			if(gameObj.GetComponent<EnemyE07B>() != null)
 			{
 				if(collider2D.tag == "Enemy" 
-					&& ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07>().FrozenHold == true )))
+					&& ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07B>().FrozenHold == true )))
 				{
 					EnemyState.Die1 = true;
 					HitDie();

@@ -834,7 +834,7 @@ public class EnemyE16IdleBullet : MonoBehaviour
             }
             if (gameObj.GetComponent<EnemyE07B>() != null)
             {
-                if (collider2D.tag == "Enemy" && (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold))
+                if (collider2D.tag == "Enemy" && (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold))
                 {
                     EnemyState.Die1 = true;
                     HitDie();
