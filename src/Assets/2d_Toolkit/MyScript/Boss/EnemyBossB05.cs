@@ -498,7 +498,7 @@ public class EnemyBossB05 : MonoBehaviour {
 			}
 		}
 
-		if (collider.tag == "ProjectilteMain") {
+		if (collider.tag == "ProjectileMain") {
 			if (EnemyState.IdleSmall || EnemyState.StunSmall) {
 				if(!checkHitFire)
 				{

@@ -373,7 +373,7 @@ public class EnemyBossB03 : MonoBehaviour {
 		EnemyState.AttackIdle3 = x;
 		EnemyState.Attack = false;
 	}
-	void OntriggerEnter2D(Collider2D collider2D){
+	void OnTriggerEnter2D(Collider2D collider2D){
 		if (collider2D.tag == "ProjectileMain") {
 			if (collider2D.gameObject.GetComponent<Projectile> ().NameProjectile == "Fire" && EnemyState.HitIdle) {
 				damageBoss = true;
