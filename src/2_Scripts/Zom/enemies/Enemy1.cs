@@ -974,7 +974,7 @@ public class Enemy1 : MonoBehaviour
             if (gameObj.GetComponent<EnemyE16IdleBullet>() != null && collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
             {
                 if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true ||
-                (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16>().FrozenHold == true))
+                (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold == true))
                 {
                     EnemyState.Die1 = true;
                     HitDie();
@@ -1074,7 +1074,7 @@ public class Enemy1 : MonoBehaviour
 
             if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
             {
-                if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07>().FrozenHold == true)
+                if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07B>().FrozenHold == true)
                 {
                     EnemyState.Die1 = true;
                     HitDie();

@@ -206,7 +206,7 @@ public class EnemyE03IdleBullet : MonoBehaviour {
 				Object.Destroy (cloneIce);
 			}
 		}
-		if (EnemyState.Die1 || EnemyState.Die2 || EnemyState.Spin || EnemyState.Frozen || EnemyState.Sleep ||EnemyState.WakeUp || !EnemyState.DieBurn || EnemyState.IdleBullet) {
+		if (EnemyState.Die1 || EnemyState.Die2 || EnemyState.Spin || EnemyState.Frozen || EnemyState.Sleep ||EnemyState.WakeUp || EnemyState.DieBurn || EnemyState.IdleBullet) {
 			aiSimpeWalk.SetCheckFlipEnemy (false);
 		} else {	
 			aiSimpeWalk.SetCheckFlipEnemy (true);
@@ -665,7 +665,7 @@ public class EnemyE03IdleBullet : MonoBehaviour {
 			}
 			if (gameObj.GetComponent<EnemyE16IdleBullet> () != null) {
 				if (collider2D.tag == "Enemy" && gameObject.tag == "Enemy") {
-					if (gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Spin ||  (gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE16> ().FrozenHold)) {
+					if (gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Spin ||  (gameObj.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet> ().FrozenHold)) {
 						EnemyState.Die1 = true;
 						HitDie ();
 						if (stompable.hitLeft) {
@@ -745,7 +745,7 @@ public class EnemyE03IdleBullet : MonoBehaviour {
 			}
 			if (gameObj.GetComponent<EnemyE07B> () != null) {
 				if (collider2D.tag == "Enemy" && gameObject.tag == "Enemy") {
-					if (gameObj.GetComponent<EnemyE07B> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE07> ().FrozenHold) {
+					if (gameObj.GetComponent<EnemyE07B> ().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B> ().FrozenHold) {
 						EnemyState.Die1 = true;
 						HitDie ();
 						if (stompable.hitLeft) {

@@ -245,7 +245,7 @@ public class EnemyE01IdleBullet : MonoBehaviour
 
 
             if (EnemyState.Die1 || EnemyState.Die2 || EnemyState.Spin || EnemyState.Frozen || EnemyState.Sleep ||
-                EnemyState.WakeUp || EnemyState.DieBurn == false)
+                EnemyState.WakeUp || EnemyState.DieBurn)
             {
                 aiSimpeWalk.SetCheckFlipEnemy(false);
             }
@@ -940,7 +940,7 @@ public class EnemyE01IdleBullet : MonoBehaviour
                     {
                         if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin ||
                             gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen &&
-                            gameObj.GetComponent<EnemyE16>().FrozenHold)
+                            gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold)
                         {
                             EnemyState.Die1 = true;
                             HitDie();
@@ -1075,7 +1075,7 @@ public class EnemyE01IdleBullet : MonoBehaviour
                     if (collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
                     {
                         if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen &&
-                            gameObj.GetComponent<EnemyE07>().FrozenHold)
+                            gameObj.GetComponent<EnemyE07B>().FrozenHold)
                         {
                             EnemyState.Die1 = true;
                             HitDie();

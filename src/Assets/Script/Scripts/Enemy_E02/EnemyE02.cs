@@ -543,7 +543,7 @@ public class EnemyE02 : MonoBehaviour
                     if (gameObject.tag == "Enemy")
                     {
                         if ((gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin) ||
-                        (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold))
+                        (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
                         {
                             EnemyState.Die = true;
                             HitDie();
@@ -626,7 +626,7 @@ public class EnemyE02 : MonoBehaviour
                 {
                     if (gameObject.tag == "Enemy")
                     {
-                        if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold))
+                        if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold))
                         {
                             EnemyState.Die = true;
                             HitDie();

@@ -650,7 +650,7 @@ public class EnemyE00 : MonoBehaviour
 				Debug.Log(gameObject.name);
 				if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin ||
 				    gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen &&
-				    gameObj.GetComponent<EnemyE16>().FrozenHold   )
+				    gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold   )
 				{
 					EnemyState.Die1 = true;
 					HitDie();
@@ -733,7 +733,7 @@ public class EnemyE00 : MonoBehaviour
 
 			if (gameObj.GetComponent<EnemyE07B>() != null && collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
 			{
-				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold   )
+				if (gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold   )
 				{
 					EnemyState.Die1 = true;
 					HitDie();

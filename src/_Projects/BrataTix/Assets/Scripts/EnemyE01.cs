@@ -811,7 +811,7 @@ public class EnemyE01 : MonoBehaviour
             {
                 if (collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
                 {
-                    if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16>().FrozenHold))
+                    if (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin == true || (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))
                     {
                         EnemyState.Die1 = true;
                         HitDie();
@@ -931,7 +931,7 @@ public class EnemyE01 : MonoBehaviour
             {
                 if (collider2D.tag == "Enemy" && gameObject.tag == "Enemy")
                 {
-                    if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07>().FrozenHold))
+                    if ((gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen == true && gameObj.GetComponent<EnemyE07B>().FrozenHold))
                     {
                         EnemyState.Die1 = true;
                         HitDie();

@@ -396,7 +396,7 @@ public class EnemyE02IdleBullet : MonoBehaviour
 			}
 			if(gameObj.GetComponent<EnemyE16IdleBullet>() != null){
 				if(collider2D.tag == "Enemy" && gameObject.tag == "Enemy" && (gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Spin || 
-					(gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16>().FrozenHold))){
+					(gameObj.GetComponent<EnemyE16IdleBullet>().EnemyState.Frozen && gameObj.GetComponent<EnemyE16IdleBullet>().FrozenHold))){
 					EnemyState.Die = true;
 					HitDie ();
 				}
@@ -426,7 +426,7 @@ public class EnemyE02IdleBullet : MonoBehaviour
 				}
 			}
 			if(gameObj.GetComponent<EnemyE07B>() != null){
-				if(collider2D.tag == "Enemy" && gameObject.tag == "Enemy" && gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07>().FrozenHold){
+				if(collider2D.tag == "Enemy" && gameObject.tag == "Enemy" && gameObj.GetComponent<EnemyE07B>().EnemyState.Frozen && gameObj.GetComponent<EnemyE07B>().FrozenHold){
 					EnemyState.Die = true;
 					HitDie ();
 				}
