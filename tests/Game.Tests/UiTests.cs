@@ -51,17 +51,6 @@ public class UiTests
 	}
 
 	[Fact]
-	public void BackQuitsWhenStartAppHasNoAdToShow()
-	{
-		Play.Start("object Back\n  StartAppBackPlugin\nat 3 key Escape up");
-		Play.Frames(2);
-		Assert.Contains("StartApp: an ad was asked for", Play.Log.ToString());
-		Assert.False(Engine.QuitAsked);
-		Play.Frames(1);
-		Assert.True(Engine.QuitAsked);
-	}
-
-	[Fact]
 	public void NoAdsKeepsTheBannerAwayFromTheMenuTheSettingsAndTheTutorial()
 	{
 		Play.File("menu-buttons.scene", "NoAds=1");

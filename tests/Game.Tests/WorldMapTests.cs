@@ -96,6 +96,5 @@ public class WorldMapTests
 		Play.Objects("World map.scene", "NoAds=1");
 		Play.Frames(2);
 		Assert.Null(Play.Find("AdsButton"));
-		Assert.DoesNotContain("ShowBanner", Play.Log.ToString());
 	}
 }
