@@ -70,6 +70,7 @@ public class BossTests
 		Assert.Equal(5, Play.Get<checkPlayerJump>("JumpCheck").i);
 		Assert.NotNull(Play.Find("BossPiece(Clone)"));
 		Assert.Null(Play.Find("UIHeart"));
+		Assert.DoesNotContain("ERROR", Play.Log.ToString());
 		Play.Frames(140);
 		AssertStageCleared(2);
 		Assert.Equal(2, Player.Health);

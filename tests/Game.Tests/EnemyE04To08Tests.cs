@@ -222,16 +222,19 @@ public class EnemyE04To08Tests
 	}
 
 	[Fact]
-	public void E08BDiesOfAStompAndNeverBeginsItsAttack()
+	public void E08BIdlesThenFiresAndDiesOfAStomp()
 	{
 		Play.File("enemy-e08b.scene");
-		Play.Frames(40);
+		Play.Frames(2);
 		EnemyE08B enemy = Play.Get<EnemyE08B>("E08B");
+		Assert.True(enemy.EnemyState.Idle);
+		Assert.Null(Play.Find("Shot(Clone)"));
+		Play.Frames(53);
+		Assert.True(enemy.EnemyState.Attack);
+		Assert.NotNull(Play.Find("Shot(Clone)"));
+		Play.Frames(15);
 		Assert.True(enemy.EnemyState.Die);
 		Assert.Equal("Die", Play.Get<tk2dSpriteAnimator>("E08B").CurrentClip);
-		Play.Frames(110);
-		Assert.False(enemy.EnemyState.Attack);
-		Assert.Null(Play.Find("Shot(Clone)"));
 	}
 
 	[Fact]

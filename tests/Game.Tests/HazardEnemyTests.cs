@@ -36,8 +36,12 @@ public class HazardEnemyTests
 		Play.File("enemy-e17.scene");
 		Play.Frames(40);
 		Assert.True(Play.Find("Lava1").transform.position.y > 1.5f, "jumps up out of the lava");
-		Play.Frames(70);
+		Assert.Equal(1f, Play.Find("Lava1").transform.localScale.y);
+		Play.Frames(40);
+		Assert.Equal(-1f, Play.Find("Lava1").transform.localScale.y);
+		Play.Frames(30);
 		Assert.Equal(0f, Play.Find("Lava1").transform.position.y);
+		Assert.Equal(1f, Play.Find("Lava1").transform.localScale.y);
 		Play.Frames(30);
 		Assert.Equal("Die", Play.Get<tk2dSpriteAnimator>("Lava1").CurrentClip);
 		Assert.False(Play.Get<Rigidbody2D>("Lava1").isKinematic);
@@ -94,9 +98,9 @@ public class HazardEnemyTests
 		Play.Frames(10);
 		Assert.True(Play.Get<FishRunFly>("Swimmer").Die);
 		Assert.Equal("Die", Play.Get<tk2dSpriteAnimator>("Swimmer").CurrentClip);
-		Play.Frames(20);
+		Play.Frames(5);
 		Assert.True(Play.Find("Jumper").transform.position.y > 1f, "leaps at the player");
-		Play.Frames(60);
+		Play.Frames(75);
 		Assert.Null(Play.Find("Swimmer"));
 		Assert.True(fish == null, "the first fish fell back and is gone");
 		Play.Frames(10);
@@ -113,6 +117,7 @@ public class HazardEnemyTests
 		Assert.Equal(new Vector3(-5.8f, 1f, 0f), Play.Find("Drop(Clone)").transform.position);
 		Assert.Equal(new Vector3(-3f, 0f, 0f), Play.Find("Spiky(Clone)").transform.position);
 		Assert.Equal(1, Count("Spiky(Clone)"));
+		Assert.True(Play.Get<EnemyE00>("Sleeper").enabled && Play.Get<AISimpleWalk>("Sleeper").enabled && Play.Get<ControllerEnemy>("Sleeper").enabled);
 		Play.Frames(55);
 		Assert.True(Play.Get<EnemyE00>("Dormant(Clone)").enabled);
 		Assert.Equal("Enemy", Play.Find("Dormant(Clone)").tag);

@@ -61,10 +61,14 @@ public class PlayerTests
 		Assert.Equal(2, GameManager.Instance.Lifes);
 	}
 
-	[Fact]
-	public void ThePlayerClingsToAWallAndJumpsOffIt()
+	// a small player (status 0) clings with its two lower rays only
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void ThePlayerClingsToAWallAndJumpsOffIt(int status)
 	{
 		Play.Objects("player.scene");
+		Player.status = status;
 		Play.Frames(5);
 		Player.transform.position = new Vector3(24.8f, 4f, 0f);
 		Player.SetHorizontalMove(1f);

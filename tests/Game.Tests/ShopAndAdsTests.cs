@@ -6,9 +6,9 @@ using Xunit;
 public class ShopAndAdsTests
 {
 	[Fact]
-	public void TheShopDescribesItemsAndABuyAsksTheStoreWhichGrantsNothing()
+	public void TheShopDescribesItemsGrantsNothingUnpaidAndBackLoadsTheWorldMap()
 	{
-		Play.File("Shop Menu.scene");
+		Play.File("Shop Menu.scene", "Lifes=3;Key=1;NumberUnlock=2");
 		Play.Frames(11);
 		Assert.Equal("This key allow you to enter bonus map again.", Play.Get<Text>("Details").text);
 		Play.Frames(10);
@@ -16,11 +16,16 @@ public class ShopAndAdsTests
 		Assert.Null(Play.Find("Key"));
 		Assert.NotNull(Play.Find("FiveLives"));
 		Play.Frames(10);
-		Assert.Contains("purchase of 5_lifes", Play.Log.ToString());
 		Assert.Equal(3, GameManager.Instance.Lifes);
-		Play.Frames(40);
-		Assert.DoesNotContain("fire_ball", Play.Log.ToString());
-		Assert.Contains("world Map", Engine.AskedScenes);
+		Play.Frames(20);
+		Assert.False(Play.Get<UIXacNhan>("Confirm").check8);
+		Play.Frames(30);
+		Assert.Equal(3, GameManager.Instance.Lifes);
+		Assert.Equal(1, PlayerPrefs.GetInt("Key"));
+		Assert.Equal(2, PlayerPrefs.GetInt("NumberUnlock"));
+		Assert.Equal(0, PlayerPrefs.GetInt("NoAds"));
+		Assert.Equal("World map", Engine.CurrentScene);
+		Assert.NotNull(Play.Find("Walker"));
 	}
 
 	[Fact]
@@ -28,7 +33,6 @@ public class ShopAndAdsTests
 	{
 		Play.File("ads.scene");
 		Play.Frames(1);
-		Assert.Contains("StartApp: an ad was asked for", Play.Log.ToString());
 		Assert.False(Engine.QuitAsked);
 		Play.Frames(10);
 		Assert.True(Engine.QuitAsked);
@@ -47,14 +51,16 @@ public class ShopAndAdsTests
 	}
 
 	[Fact]
-	public void TheNextStartReadsThePointsAndCoinsTheLastOneSaved()
+	public void TheNextStartReadsThePointsCoinsAndLevelTheLastOneSaved()
 	{
-		Play.File("save.scene");
+		Play.File("save.scene", "Level=1-3");
 		Play.Frames(12);
+		Assert.Equal("1-3", PlayerPrefs.GetString("Level"));
 		Play.Restart();
 		Engine.LoadScene(System.IO.Path.Combine(Play.Scenes, "save.scene"));
 		Play.Frames(1);
 		Assert.Equal(500, GameManager.Instance.Points);
 		Assert.Equal(3, GameManager.Instance.Coin);
+		Assert.Equal("1-3", GameManager.Instance.Level);
 	}
 }

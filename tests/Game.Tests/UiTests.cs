@@ -111,6 +111,17 @@ public class UiTests
 	}
 
 	[Fact]
+	public void TheWorldMapEnteredFromTheMenuShowsTheSavedKeys()
+	{
+		Play.Objects("menu-buttons.scene", "Lifes=3;Key=3");
+		Play.Frames(2);
+		Play.Get<UIMenu>("MenuPanel").PlayGame();
+		Play.Frames(3);
+		Assert.Equal("World map", Engine.CurrentScene);
+		Assert.Equal("x03", Play.Get<Text>("KeyText").text);
+	}
+
+	[Fact]
 	public void ALevelStartedWithNoLivesResetsTheProgressToTheLastBeatenBoss()
 	{
 		Play.Objects("hud.scene", "Lifes=0;Boss=3;NumberUnlock=20;Coin=5;PointPlaying=900;StatusPlayer=2");

@@ -17,6 +17,8 @@ public class GameManager : PersistentSingleton<GameManager> {
 	public bool checkActiveUiGameOver;
 
 	protected MainCharacter _player;
+	// the HUD last filled: each new scene's UIManager is filled once it is there
+	private UIManager _hud;
 
 	// the current scene's player: found again once the one of the previous scene is gone
 	public MainCharacter Player
@@ -59,6 +61,9 @@ public class GameManager : PersistentSingleton<GameManager> {
 	}
 
 	void Update () {
+		if (UIManager.Instance != null && UIManager.Instance != _hud) {
+			FillHud ();
+		}
 		// a row of stomps doubles the points until the player is back on the ground
 		if (Player != null && Player._controller.State.IsGrounded) {
 			demEnemy = 0;
@@ -72,14 +77,20 @@ public class GameManager : PersistentSingleton<GameManager> {
 		Points = DataPlayer.Instance.point;
 		Lifes = DataPlayer.Instance.lifes;
 		Coin = DataPlayer.Instance.coin;
+		Level = DataPlayer.Instance.level;
 		demEnemy = 0;
 		PointDemEnemy = 50;
 		if (UIManager.Instance != null) {
-			UIManager.Instance.RefreshPoints ();
-			UIManager.Instance.SetLifes (Lifes);
-			UIManager.Instance.SetCoin (Coin);
-			UIManager.Instance.SetTextKey (KeyItem);
+			FillHud ();
 		}
+	}
+
+	void FillHud () {
+		_hud = UIManager.Instance;
+		_hud.RefreshPoints ();
+		_hud.SetLifes (Lifes);
+		_hud.SetCoin (Coin);
+		_hud.SetTextKey (KeyItem);
 	}
 
 	public void AddPoints (int pointsToAdd) {

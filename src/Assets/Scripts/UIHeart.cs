@@ -26,10 +26,10 @@ public class UIHeart : MonoBehaviour {
 		Vector3 desiredPosition = new Vector3 (startPos - (MaxHealth - Health) / MaxHealth * HealthSprite.rectTransform.rect.width, HealthSprite.rectTransform.localPosition.y, HealthSprite.rectTransform.localPosition.z);
 		HealthSprite.rectTransform.localPosition = Vector3.Lerp (HealthSprite.rectTransform.localPosition, desiredPosition, speed * Time.deltaTime);
 			
-		if (Health >= MaxHealth / 2) {
+		if (Health >= MaxHealth / 2f) {
 
 			HealthSprite.GetComponent<Image>().color = new Color32 (Convert.ToByte(Math.Abs ((Health - MaxHealth ) * 255 * 2 / MaxHealth)), 255, 0, 255);
-		} else if (Health < MaxHealth / 2) {
+		} else if (Health < MaxHealth / 2f) {
 			HealthSprite.GetComponent<Image>().color = new Color32 (255 , Convert.ToByte(255 - Mathf.Abs(Health - MaxHealth / 2) * 255 *2 / MaxHealth), 0, 255);
 		}
 

@@ -519,9 +519,9 @@ public class MainCharacter : MonoBehaviour
 					PersistentSingleton<SoundsManager>.Instance.PlaySound (PlayerJumpSfx, transform.position);
 				}
 				if (BehaviorState.WallClinging) {
-					if (rayWallLeft1 && rayWallLeft2 && rayWallLeft3) {
+					if (rayWallLeft1 && rayWallLeft2 && (status == 0 || rayWallLeft3)) {
 						wallJumpDirection = 1f;
-					} else if (rayWallRight1 && rayWallRight2 && rayWallRight3) {
+					} else if (rayWallRight1 && rayWallRight2 && (status == 0 || rayWallRight3)) {
 						wallJumpDirection = -1f;
 					}
 					if (status != 3) {

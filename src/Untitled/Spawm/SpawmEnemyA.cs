@@ -12,6 +12,7 @@ public class SpawmEnemyA : MonoBehaviour
 
 	private void Update()
 	{
+		Check();
 	}
 
 	private void Check()

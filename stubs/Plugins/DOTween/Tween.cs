@@ -1,4 +1,5 @@
 // Stand-in for DOTween's Tween: the common base of Tweener and Sequence; plays at once, waits its delay, loops, pauses, completes and is killed.
+// Every tween eases out (quadratic), DOTween's default ease, as nothing in the game sets another.
 using UnityEngine;
 
 namespace DG.Tweening
@@ -121,13 +122,14 @@ namespace DG.Tweening
 			playing = false;
 		}
 
+		// a Yoyo loop going back plays the eased curve backwards
 		private float LoopFraction(int loop, float t)
 		{
 			if (loopType == LoopType.Yoyo && loop % 2 == 1)
 			{
-				return 1 - t;
+				t = 1 - t;
 			}
-			return t;
+			return t * (2 - t);
 		}
 
 		private void Finish()

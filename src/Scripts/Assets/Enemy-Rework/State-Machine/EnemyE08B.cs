@@ -31,6 +31,7 @@ public class EnemyE08B : MonoBehaviour
 
         this.EnemyState = new EnemyE08BState();
         this.EnemyState.Initialize();
+        this.EnemyState.Idle = true;
 
     }
 
