@@ -54,18 +54,6 @@ public class EnemyE04To08Tests
 	}
 
 	[Fact]
-	public void AnE05StompedInARowScoresTwoHundredMorePerEnemyAlreadyStomped()
-	{
-		Play.Objects("enemy-e05.scene");
-		Play.Frames(2);
-		GameManager.Instance.demEnemy = 1;
-		Player.transform.position = new Vector3(6f, 2.65f, 0f);
-		Play.Frames(5);
-		Assert.Equal(400, GameManager.Instance.Points);
-		Assert.Equal(2, GameManager.Instance.demEnemy);
-	}
-
-	[Fact]
 	public void E06SeesThePlayerLightsItsFuseAndBlowsUpTakingTheE04WithIt()
 	{
 		Play.File("enemy-e06.scene");

@@ -33,5 +33,17 @@ namespace UnityEngine
 		{
 			playing = false;
 		}
+
+		// a one-shot: a source of its own plays the clip at the point and goes once the clip is over
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+		{
+			GameObject host = new GameObject("One shot audio");
+			host.transform.position = position;
+			AudioSource source = host.AddComponent<AudioSource>();
+			source.clip = clip;
+			source.volume = volume;
+			source.Play();
+			Destroy(host, clip.length);
+		}
 	}
 }

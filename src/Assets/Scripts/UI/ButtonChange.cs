@@ -3,22 +3,22 @@ using UnityEngine.UI;
 
 public class ButtonChange : MonoBehaviour
 {
-	public Sprite SpriteOn;
-	public Sprite SpriteOff;
+    public Sprite SpriteOn;
+    public Sprite SpriteOff;
 
-	public bool check;
+    public bool check;
 
-	// check : the sound or the music is off
-	public void SetCheck(bool x)
-	{
-		check = x;
-		if (check)
-		{
-			GetComponent<Image>().sprite = SpriteOff;
-		}
-		else
-		{
-			GetComponent<Image>().sprite = SpriteOn;
-		}
-	}
+    // check : the sound or the music is off
+    public void SetCheck(bool x)
+    {
+        check = x;
+        if (check)
+        {
+            GetComponent<Image>().sprite = SpriteOff;
+        }
+        else
+        {
+            GetComponent<Image>().sprite = SpriteOn;
+        }
+    }
 }

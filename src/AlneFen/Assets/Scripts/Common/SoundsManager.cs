@@ -1,43 +1,40 @@
 using UnityEngine;
 
+// Every sound of the game goes through here: one looping music source and the one-shot effects,
+// each at the volume the settings gave it.
 public class SoundsManager : PersistentSingleton<SoundsManager>
 {
-	public float MusicVolume = 0.3f;
-	public float SfxVolume = 1f;
+    public float MusicVolume = 1f;
+    public float SfxVolume = 1f;
 
-	protected AudioSource _backgroundMusic;
+    private AudioSource music;
 
-	public void PlayBackgroundMusic(AudioSource Music)
-	{
-		if (_backgroundMusic != null)
-		{
-			_backgroundMusic.Stop();
-		}
-		_backgroundMusic = Music;
-		_backgroundMusic.volume = MusicVolume;
-		_backgroundMusic.loop = true;
-		_backgroundMusic.Play();
-	}
+    // the music source of the scene: the one playing before stops, the new one loops at the music volume
+    public void PlayBackgroundMusic(AudioSource Music)
+    {
+        if (music != null)
+        {
+            music.Stop();
+        }
+        music = Music;
+        music.loop = true;
+        music.volume = MusicVolume;
+        music.Play();
+    }
 
-	public void PlaySound(AudioClip sfx, Vector3 location)
-	{
-		// a temporary object plays the clip once where it happened, then goes
-		GameObject temporaryAudioHost = new GameObject("TempAudio");
-		temporaryAudioHost.transform.position = location;
-		AudioSource audioSource = temporaryAudioHost.AddComponent<AudioSource>();
-		audioSource.clip = sfx;
-		audioSource.volume = SfxVolume;
-		audioSource.Play();
-		Destroy(temporaryAudioHost, sfx.length);
-	}
+    // an effect heard once where it happened
+    public void PlaySound(AudioClip sfx, Vector3 location)
+    {
+        AudioSource.PlayClipAtPoint(sfx, location, SfxVolume);
+    }
 
-	public void SetMusicVolume(float volume)
-	{
-		MusicVolume = volume;
-	}
+    public void SetMusicVolume(float volume)
+    {
+        MusicVolume = volume;
+    }
 
-	public void SetSfxVolume(float volume)
-	{
-		SfxVolume = volume;
-	}
+    public void SetSfxVolume(float volume)
+    {
+        SfxVolume = volume;
+    }
 }
