@@ -1,9 +1,9 @@
 // Stompable's checks on an E01: the same stomps, read off its state
 public class StompableE01 : Stompable
 {
-    public new EnemyE01 enemy;
+    public EnemyE01 enemyE01;
 
-    protected override bool EnemySleep { get { return enemy.EnemyState.Sleep; } }
-    protected override bool EnemySpin { get { return enemy.EnemyState.Spin; } }
-    protected override bool EnemyWakeUp { get { return enemy.EnemyState.WakeUp; } }
+    protected override bool EnemySleep { get { return enemyE01.EnemyState.Sleep; } }
+    protected override bool EnemySpin { get { return enemyE01.EnemyState.Spin; } }
+    protected override bool EnemyWakeUp { get { return enemyE01.EnemyState.WakeUp; } }
 }
