@@ -23,6 +23,11 @@ public class StompableE16Bullet : MonoBehaviour
 	private bool checkSpin = true;
     private bool teen = true;
 
+	// the bullet enemy's state that the checks read
+	protected virtual bool EnemySleep { get { return enemy.EnemyState.Sleep; } }
+	protected virtual bool EnemySpin { get { return enemy.EnemyState.Spin; } }
+	protected virtual bool EnemyWakeUp { get { return enemy.EnemyState.WakeUp; } }
+
 	protected virtual void Start()
 	{
 		_boxCollider = GetComponent<BoxCollider2D>();
@@ -55,7 +60,7 @@ public class StompableE16Bullet : MonoBehaviour
 				break;
 			}
 		}
-		if (rayHit && check && !enemy.EnemyState.Sleep && !enemy.EnemyState.Spin)
+		if (rayHit && check && !EnemySleep && !EnemySpin)
 		{
 			check = false;
 			StartCoroutine("WaitForCheck");
@@ -65,7 +70,7 @@ public class StompableE16Bullet : MonoBehaviour
 			{
 				hit = true;
 				StartCoroutine("WaitForHit");
-				if (!enemy.EnemyState.Sleep || !enemy.EnemyState.WakeUp)
+				if (!EnemySleep || !EnemyWakeUp)
 				{
 					controller.SetVerticalForce(KnockbackForce);
 				}
@@ -102,18 +107,18 @@ public class StompableE16Bullet : MonoBehaviour
 				break;
 			}
 		}
-		if (rayHit && checkSleep && enemy.EnemyState.Sleep)
+		if (rayHit && checkSleep && EnemySleep)
 		{
 			checkSleep = false;
 			StartCoroutine("WaitForCheckSleep");
 
 			Controller controller = RaysHit[rayHitIndex].collider.GetComponent<Controller>();
-			if (controller != null && teen && controller.State.IsFalling && !enemy.EnemyState.Spin)
+			if (controller != null && teen && controller.State.IsFalling && !EnemySpin)
 			{
 				hitSleep = true;
 				StartCoroutine("WaitForHitSleep");
 
-				if (!enemy.EnemyState.Sleep || !enemy.EnemyState.WakeUp)
+				if (!EnemySleep || !EnemyWakeUp)
 				{			
 				controller.SetVerticalForce(KnockbackForce);
 				}
@@ -150,17 +155,17 @@ public class StompableE16Bullet : MonoBehaviour
 				break;
 			}
 		}
-		if (rayHit && checkSpin && enemy.EnemyState.Spin)
+		if (rayHit && checkSpin && EnemySpin)
 		{
 			checkSpin = false;
 			StartCoroutine("WaitForCheckSpin");
 
 			Controller controller = RaysHit[rayHitIndex].collider.GetComponent<Controller>();
-			if (controller != null && teen && controller.State.IsFalling && !enemy.EnemyState.Sleep)
+			if (controller != null && teen && controller.State.IsFalling && !EnemySleep)
 			{
 				hitSpin = true;
 				StartCoroutine("WaitForHitSpin");
-				if (!enemy.EnemyState.Sleep || !enemy.EnemyState.WakeUp)
+				if (!EnemySleep || !EnemyWakeUp)
 				{
 					controller.SetVerticalForce(KnockbackForce);
                 }
