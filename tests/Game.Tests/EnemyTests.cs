@@ -70,6 +70,12 @@ public class EnemyTests
 		Assert.True(Play.Get<Enemy1>("Sleeper").EnemyState.Idle);
 		Assert.True(Play.Find("Sleeper").transform.position.x > 40.1f, "walks again");
 		Assert.Equal(1, Player.Health);
+		Player.transform.position = Play.Find("Sleeper").transform.position + new Vector3(0f, 2f, 0f);
+		Play.Frames(20);
+		Assert.True(Play.Get<Enemy1>("Sleeper").EnemyState.Sleep);
+		Player.transform.position = new Vector3(30f, -0.1f, 0f);
+		Play.Frames(420);
+		Assert.True(Play.Get<Enemy1>("Sleeper").EnemyState.WakeUp);
 	}
 
 	[Fact]

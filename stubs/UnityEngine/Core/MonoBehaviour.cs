@@ -21,7 +21,16 @@ namespace UnityEngine
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			return StartCoroutine(routine);
+			Coroutine c = StartCoroutine(routine);
+			if (c != null) {
+				c.methodName = methodName;
+			}
+			return c;
+		}
+
+		public void StopCoroutine(string methodName)
+		{
+			Hosting.Coroutines.Stop(this, methodName);
 		}
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -61,6 +70,7 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
+		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal Coroutine waitFor;
 		internal double resumeAt;

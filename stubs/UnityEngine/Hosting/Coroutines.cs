@@ -56,6 +56,15 @@ namespace UnityEngine.Hosting
 			}
 		}
 
+		internal static void Stop(MonoBehaviour owner, string methodName)
+		{
+			foreach (Coroutine c in running) {
+				if (c.owner == (object)owner && c.methodName == methodName) {
+					c.done = true;
+				}
+			}
+		}
+
 		static void Advance(Coroutine c)
 		{
 			while (c.stack.Count > 0) {

@@ -81,6 +81,8 @@ public class Enemy1 : MonoBehaviour
     public GameObject Hiteffect;
 
     bool check3;
+    bool checkWakeUpFull;
+    bool checkFullWakeUp;
 
     void Start()
     {
@@ -502,6 +504,8 @@ public class Enemy1 : MonoBehaviour
 
             if (EnemyState.Spin == true)
             {
+                StopCoroutine("StartWakeUpFull");
+                checkWakeUpFull = false;
                 EnemyState.WakeUp = false;
                 return;
             }
@@ -509,11 +513,14 @@ public class Enemy1 : MonoBehaviour
             {
                 if (stompable.hit == true)
                 {
+                    StopCoroutine("StartWakeUpFull");
+                    checkWakeUpFull = false;
                     EnemyState.Spin = true;
                     EnemyState.WakeUp = false;
                 }
-                else
+                else if (checkWakeUpFull == false)
                 {
+                    checkWakeUpFull = true;
                     StartCoroutine("StartWakeUpFull");
 
                 }
@@ -525,11 +532,15 @@ public class Enemy1 : MonoBehaviour
 
             if (stompable.hit == true)
             {
+                StopCoroutine("WaitForFullWakeUp");
+                checkFullWakeUp = false;
+                EnemyState.FullWakeUp = false;
                 EnemyState.Sleep = true;
                 return;
             }
-            else
+            else if (checkFullWakeUp == false)
             {
+                checkFullWakeUp = true;
                 StartCoroutine("WaitForFullWakeUp");
             }
 
@@ -788,6 +799,7 @@ public class Enemy1 : MonoBehaviour
         {
             EnemyState.Sleep = false;
             EnemyState.WakeUp = true;
+            check3 = false;
         }
         yield return null;
     }
@@ -795,6 +807,7 @@ public class Enemy1 : MonoBehaviour
     IEnumerator StartWakeUpFull()
     {
         yield return new WaitForSeconds(1f);
+        checkWakeUpFull = false;
         if (stompable.hit == true)
         {
             EnemyState.Sleep = true;
@@ -810,6 +823,7 @@ public class Enemy1 : MonoBehaviour
     IEnumerator WaitForFullWakeUp()
     {
         yield return new WaitForSeconds(1f);
+        checkFullWakeUp = false;
         if (stompable.hit == true)
         {
             EnemyState.FullWakeUp = false;
