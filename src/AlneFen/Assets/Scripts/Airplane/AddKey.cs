@@ -15,7 +15,7 @@ public class AddKey : MonoBehaviour {
         if (collider.tag == "Player" && PlayerPrefs.GetInt(mapAddKey) != 1 )
         {
             PlayerPrefs.SetInt(mapAddKey, 1);
-            key = key + 1;  
+            key = GameManager.Instance.KeyItem + 1;
             GameManager.Instance.SetKeyItem(key);
         }
     }
