@@ -528,6 +528,8 @@ public class EnemyE03IdleBullet : MonoBehaviour {
 			check3 = false;
 		} else {
 			EnemyState.Sleep = false;
+			check3 = false;
+			checkWakeUp = false;
 			EnemyState.WakeUp = true;
 		}
 
@@ -540,6 +542,7 @@ public class EnemyE03IdleBullet : MonoBehaviour {
 			EnemyState.Sleep = true;
 		} else {
 			EnemyState.WakeUp = false;
+			checkFullWakeUp = false;
 			EnemyState.FullWakeUp = true;
 		}
 	}
