@@ -349,9 +349,9 @@ public class ControllerBossB04 : MonoBehaviour {
 	IEnumerator WaitForBossLeftToHitRight()
 	{
 		yield return new WaitForSeconds(0.2f);
-		bossLeft = true;
+		bossLeft = false;
 		bossHitRight = false;
-		bossHitLeft = false;
+		bossHitLeft = true;
 		bossRight = false;
 		enableBoss = false;
 		checkMoveLeft = false;
