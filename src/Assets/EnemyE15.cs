@@ -21,6 +21,7 @@ public class EnemyE15 : MonoBehaviour
     public EnemyE15State EnemyState { get; protected set; }
 
     private bool co;
+    private bool coDigDown;
 
     private GameObject player_go;
 
@@ -277,8 +278,8 @@ public class EnemyE15 : MonoBehaviour
                     {
                         coFire = true;
                         Invoke("Fire", 0f);
+                        StartCoroutine("WaitForThrow");
                     }
-                    StartCoroutine("WaitForThrow");
                 }
             }
         }
@@ -286,7 +287,11 @@ public class EnemyE15 : MonoBehaviour
         {
             EnemyState.Walk = false;
             co = false;
-            StartCoroutine("WaitForDigDown");
+            if (!coDigDown)
+            {
+                coDigDown = true;
+                StartCoroutine("WaitForDigDown");
+            }
         }
         if (EnemyState.Frozen)
         {
@@ -341,6 +346,7 @@ public class EnemyE15 : MonoBehaviour
             EnemyState.DigDown = false;
             EnemyState.Idle = true;
         }
+        coDigDown = false;
     }
     IEnumerator WaitForThrow()
     {
@@ -380,7 +386,7 @@ public class EnemyE15 : MonoBehaviour
     }
     private bool CheckRangerPlayer()
     {
-        if (Mathf.Abs(player.transform.position.x - transform.position.x*transform.localScale.x) < rangerThrow)
+        if (Mathf.Abs(player.transform.position.x - transform.position.x) < rangerThrow)
         {
             if (Mathf.Abs(player.transform.position.x - transform.position.x) > 3f)
             {
