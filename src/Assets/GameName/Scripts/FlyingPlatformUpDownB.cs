@@ -55,27 +55,27 @@ public class FlyingPlatformUpDownB : MonoBehaviour
 		if (base.transform.position.y - StartPos.y > Ranger)
 		{
 			_controller.SetVerticalForce(0f - Mathf.Abs(Speed.y));
-			GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(Speed.x, 0f - Mathf.Abs(Speed.y));
+			GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(GetComponent<MovingPlatforms>().SpeedMovingPlatforms.x, 0f - Mathf.Abs(Speed.y));
 		}
 		else
 		{
 			if (StartPos.y - base.transform.position.y > Ranger)
 			{
 				_controller.SetVerticalForce(Mathf.Abs(Speed.y));
-				GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(0f - Speed.x, Mathf.Abs(Speed.y));
+				GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(GetComponent<MovingPlatforms>().SpeedMovingPlatforms.x, Mathf.Abs(Speed.y));
 			}
 		}
 		if (base.transform.position.x - StartPos.x > Ranger)
 		{
 			_controller.SetHorizontalForce(0f - Mathf.Abs(Speed.x));
-			GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(0f - Mathf.Abs(Speed.x), Speed.y);
+			GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(0f - Mathf.Abs(Speed.x), GetComponent<MovingPlatforms>().SpeedMovingPlatforms.y);
 		}
 		else
 		{
 			if (StartPos.x - base.transform.position.x > Ranger)
 			{
 				_controller.SetHorizontalForce(Mathf.Abs(Speed.x));
-				GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(Mathf.Abs(Speed.x), Speed.y);
+				GetComponent<MovingPlatforms>().SpeedMovingPlatforms = new Vector2(Mathf.Abs(Speed.x), GetComponent<MovingPlatforms>().SpeedMovingPlatforms.y);
 			}
 		}
 	}
