@@ -68,11 +68,11 @@ public class InstantiateFlyingPlatform : MonoBehaviour
 		{
 			Right = false;
 		}
-		if (start)
+		if (start && !Sleep)
 		{
 			SpeedFlyingPlatform();
 		}
-		if (Right && GetComponent<Transform>().position.x - posStart >= Length)
+		if (!Sleep && Right && GetComponent<Transform>().position.x - posStart >= Length)
 		{
 			GetComponent<Rigidbody2D>().Sleep();
 			Sleep = true;
@@ -82,7 +82,7 @@ public class InstantiateFlyingPlatform : MonoBehaviour
 			Invoke("VelocityLeft", timeHold);
 			StartCoroutine("WaitForSleep");
 		}
-		if (!Right && posStart - GetComponent<Transform>().position.x >= Length)
+		if (!Sleep && !Right && posStart - GetComponent<Transform>().position.x >= Length)
 		{
 			GetComponent<Rigidbody2D>().Sleep();
 			Sleep = true;

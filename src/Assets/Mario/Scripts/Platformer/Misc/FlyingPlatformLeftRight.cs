@@ -38,12 +38,12 @@ public class FlyingPlatformLeftRight : MonoBehaviour {
 			Right = false;
 		}
 
-		if (start) {
+		if (start && !Sleep) {
 			SpeedFlyingPlatform();
 		}
 
 	
-		if (Right) {
+		if (!Sleep && Right) {
 			if (GetComponent<Transform> ().position.x - posStart >= Length) {
 				GetComponent<Rigidbody2D> ().Sleep ();
 				Sleep = true;
@@ -56,7 +56,7 @@ public class FlyingPlatformLeftRight : MonoBehaviour {
 			}		
 		}
 		
-		if (!Right) {
+		if (!Sleep && !Right) {
 			if (posStart - GetComponent<Transform> ().position.x >= Length) {
 				GetComponent<Rigidbody2D> ().Sleep ();
 				Sleep = true;

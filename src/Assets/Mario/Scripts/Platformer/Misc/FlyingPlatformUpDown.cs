@@ -37,12 +37,12 @@ public class FlyingPlatformUpDown : MonoBehaviour {
 			Up = false;
 		}
 
-		if (start) {
+		if (start && !Sleep) {
 			SpeedFlyingPlatform();
 		}
 
 	
-		if (Up) {
+		if (!Sleep && Up) {
 			if (GetComponent<Transform> ().position.y - posStart >= Length) {
 				GetComponent<Rigidbody2D> ().Sleep ();
 				Sleep = true;
@@ -55,7 +55,7 @@ public class FlyingPlatformUpDown : MonoBehaviour {
 			}		
 		}
 		
-		if (!Up) {
+		if (!Sleep && !Up) {
 			if (posStart - GetComponent<Transform> ().position.y >= Length) {
 				GetComponent<Rigidbody2D> ().Sleep ();
 				Sleep = true;
