@@ -81,7 +81,7 @@ public class FishRunFly : MonoBehaviour {
 			startJump = false;
 		}
 
-		if(this.transform.position.y <= startPositionY - 0.1f)
+		if(this.transform.position.y <= startPositionY - 0.1f && !Die)
 		{
 			fishSwingUp = true;
 			checkFishJump = false;
