@@ -155,7 +155,7 @@ public class EnemyBossB04 : MonoBehaviour {
 					_controller.SetVerticalForce (0);
 					if (checkUp == false) {
 						checkPosUp = false;
-						checkUp = false;
+						checkUp = true;
 						StartCoroutine ("WaitForUpBoss");
 					}
 				}
@@ -410,6 +410,7 @@ public class EnemyBossB04 : MonoBehaviour {
 		yield return new WaitForSeconds (timeUpBoss);
 		EnemyState.CoverDown = true;
 		EnemyState.Up = false;
+		checkUp = false;
 	}
 	IEnumerator WaitForCoverIdleBoss(){
 		yield return new WaitForSeconds (timeCoverIdleBoss);
