@@ -23,7 +23,7 @@ public class PipeSnake : MonoBehaviour
          {
        if (Mathf.Abs(transform.position.x - MainCharactor.transform.position.x) <= startInstantiate && x <= Enemy.Length - 1)
         {
-            Instantiate(Enemy[0], new Vector3(transform.position.x, transform.position.y + distancePosition, transform.position.z), Quaternion.identity);
+            Instantiate(Enemy[x], new Vector3(transform.position.x, transform.position.y + distancePosition, transform.position.z), Quaternion.identity);
             x++;
                  }
               }
@@ -31,7 +31,7 @@ public class PipeSnake : MonoBehaviour
          {
            if (Mathf.Abs(transform.position.x - MainCharactor.transform.position.x) <= startInstantiate && x <= Enemy.Length - 1)
         {
-            Instantiate(Enemy[0],new Vector3(transform.position.x  + distancePosition,transform.position.y, transform.position.z), Quaternion.identity);
+            Instantiate(Enemy[x],new Vector3(transform.position.x  + distancePosition,transform.position.y, transform.position.z), Quaternion.identity);
             x++;
            }
         }
