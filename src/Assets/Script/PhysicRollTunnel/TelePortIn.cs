@@ -265,6 +265,7 @@ public class TelePortIn : MonoBehaviour {
 			BackGround.GetComponent<FindCamera> ().FindCameraInChil ();
 		}
 		checkTimeWait = false;
+		checkPress = false;
 		yield return null;
 	}
 
