@@ -58,7 +58,7 @@ public class TelePortOut : MonoBehaviour {
 				}
 			}
 			if (Right) {
-				if (player.transform.position.x - transform.position.x < 0.65f) {
+				if (transform.position.x - player.transform.position.x < 0.65f) {
 					gameObject.layer = 10;
 					PersistentSingleton<GameManager>.Instance.Player._controller.SetHorizontalForce (-2);
 					PersistentSingleton<GameManager>.Instance.Player._controller.SetVerticalForce (0);
@@ -73,7 +73,7 @@ public class TelePortOut : MonoBehaviour {
 					return;
 				}
 			}
-			if (Up) {
+			if (Up && Mathf.Abs (transform.position.y - player.transform.position.y) <= 0.7f) {
 				gameObject.layer = 10;
 				PersistentSingleton<GameManager>.Instance.Player.GravityActive (false);
 				PersistentSingleton<GameManager>.Instance.Player._controller.SetHorizontalForce (0);
