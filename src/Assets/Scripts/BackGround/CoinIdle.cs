@@ -18,7 +18,7 @@ public class CoinIdle : MonoBehaviour {
     void OnTriggerEnter2D(Collider2D collider)
     {
         // if this object collides with the player
-        if (collider.tag == "Player")
+        if (collider.tag == "Player" && !check)
         {
             if (animator != null)
             {
