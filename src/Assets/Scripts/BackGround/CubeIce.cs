@@ -7,6 +7,7 @@ public class CubeIce : MonoBehaviour {
     public float timeCubeDestroy;
     public GameObject EffectCubeDestroy;
     GameObject EffecCube;
+    bool cubeDestroyScheduled;
     // Use this for initialization
     void Start () {
         animator = GetComponent<tk2dSpriteAnimator>();
@@ -15,8 +16,9 @@ public class CubeIce : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        if (startCubeCrack)
+        if (startCubeCrack && !cubeDestroyScheduled)
         {
+            cubeDestroyScheduled = true;
             animator.Play("Cube Crack");
             Invoke("CubeDestroy", timeCubeDestroy);
         }
