@@ -57,7 +57,10 @@ public class B03SwamIdle : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D coll){
 		if(coll.tag=="Test"){
-			gameObject.GetComponentInParent<B03SwamIdleDown>().Seti();
+			B03SwamIdleDown idleDown=gameObject.GetComponentInParent<B03SwamIdleDown>();
+			if(idleDown!=null){
+				idleDown.Seti();
+			}
 			Destroy(gameObject);
 		}
 	}
