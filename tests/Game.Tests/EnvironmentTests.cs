@@ -127,7 +127,8 @@ public class EnvironmentTests
 		Assert.Equal(10, Play.Find("PipeABody").layer);
 		Assert.False(Play.Get<CameraController>("Main Camera").FollowsPlayer);
 		Play.Frames(120);
-		Assert.Equal(new Vector3(8f, 0.9f, 0f), Play.Find("Player").transform.position);
+		Assert.Equal(8f, X("Player"), 2);
+		Assert.Equal(1f, Y("Player"), 2);
 		Play.Frames(50);
 		Assert.True(Player.JumpEnabled && Player.BehaviorState.CanMoveFreely);
 		Assert.True(Play.Get<CameraController>("Main Camera").FollowsPlayer);

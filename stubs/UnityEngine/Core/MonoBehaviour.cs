@@ -51,6 +51,11 @@ namespace UnityEngine
 		{
 			Hosting.Invokes.Add(this, methodName, time, repeatRate);
 		}
+
+		public bool IsInvoking(string methodName)
+		{
+			return Hosting.Invokes.Has(this, methodName);
+		}
 	}
 
 	public class YieldInstruction

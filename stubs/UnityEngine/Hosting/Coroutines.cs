@@ -125,6 +125,11 @@ namespace UnityEngine.Hosting
 			pending.Add(new Pending { owner = owner, method = m, due = World.now + time, repeatRate = repeatRate });
 		}
 
+		internal static bool Has(MonoBehaviour owner, string methodName)
+		{
+			return pending.Exists(p => p.owner == (object)owner && p.method.Name == methodName);
+		}
+
 		internal static void Tick()
 		{
 			foreach (Pending p in pending.ToArray()) {

@@ -86,7 +86,10 @@ public class Teleporter : MonoBehaviour
 				UIManager.Instance.SetActiveUIBlackImage(true);
                 if (!CameraDownOut)
                 {
-                    Invoke("Delay", 2.5f);
+                    if (!IsInvoking("Delay"))
+                    {
+                        Invoke("Delay", 2.5f);
+                    }
                 }
                 else
                 {
@@ -118,7 +121,10 @@ public class Teleporter : MonoBehaviour
 					PersistentSingleton<GameManager>.Instance.Player._controller.SetVerticalForce(2f);
 					_cameraController.FollowsPlayer = false;
 					UIManager.Instance.SetActiveUIBlackImage(true);
-					Invoke("Delay", 2.5f);
+					if (!IsInvoking("Delay"))
+					{
+						Invoke("Delay", 2.5f);
+					}
 				}
 
 			}
