@@ -292,7 +292,7 @@ public class FireBoom : MonoBehaviour {
 			}
 			if (collider.gameObject.GetComponent<EnemyE16IdleBullet> () != null) {
 				if (collider.gameObject.GetComponent<EnemyE16IdleBullet> ().EnemyState.Spin == true ||
-					(collider.gameObject.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen == true && collider.gameObject.GetComponent<EnemyE16> ().FrozenHold == true)) {
+					(collider.gameObject.GetComponent<EnemyE16IdleBullet> ().EnemyState.Frozen == true && collider.gameObject.GetComponent<EnemyE16IdleBullet> ().FrozenHold == true)) {
 					boom1 = false;
 					boom2 = false;
 					boom3 = true;
@@ -327,7 +327,7 @@ public class FireBoom : MonoBehaviour {
 				}
 			}
 			if (collider.gameObject.GetComponent<EnemyE07B> () != null) {
-				if (collider.gameObject.GetComponent<EnemyE07B> ().EnemyState.Frozen == true && collider.gameObject.GetComponent<EnemyE07> ().FrozenHold == true) {
+				if (collider.gameObject.GetComponent<EnemyE07B> ().EnemyState.Frozen == true && collider.gameObject.GetComponent<EnemyE07B> ().FrozenHold == true) {
 					boom1 = false;
 					boom2 = false;
 					boom3 = true;
