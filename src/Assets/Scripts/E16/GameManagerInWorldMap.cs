@@ -65,7 +65,7 @@ public class GameManagerInWorldMap : MonoBehaviour {
 			StartEndPointMove (touchPos);
 			StartEndPointBonus (touchPos);
 
-			if(checkPointStart && checkPointEnd)
+			if(checkPointStart && checkPointEnd && !checkMove)
 			{
 				Debug.Log("1");
 				MovePlayer(startPoint , endPoint);
