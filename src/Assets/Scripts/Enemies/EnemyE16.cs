@@ -72,6 +72,8 @@ public class EnemyE16: MonoBehaviour
 
     private bool check3;
     private bool checkSpin;
+    private bool checkWakeUp;
+    private bool checkFullWakeUp;
     private GameObject gameObj;
 
     public Vector2 ThrowForce;
@@ -428,11 +430,12 @@ public class EnemyE16: MonoBehaviour
         if (this.EnemyState.WakeUp)
         {
             Hold.SetActive(false);
-            if (!stompable.hit)
+            if (!stompable.hit && !checkWakeUp)
             {
+                checkWakeUp = true;
                 StartCoroutine("StartWakeUpFull");
             }
-            else
+            else if (stompable.hit)
             {
                 EnemyState.Spin = true;
                 return;
@@ -444,11 +447,12 @@ public class EnemyE16: MonoBehaviour
         if (this.EnemyState.FullWakeUp)
         {
             Hold.SetActive(false);
-            if (stompable.hit != true)
+            if (stompable.hit != true && !checkFullWakeUp)
             {
+                checkFullWakeUp = true;
                 StartCoroutine("WaitForFullWakeUp");
             }
-            else
+            else if (stompable.hit == true)
             {
                 EnemyState.Sleep = true;
                 return;
@@ -681,6 +685,7 @@ public class EnemyE16: MonoBehaviour
             EnemyState.Sleep = false;
             Debug.Log("??????????");
             EnemyState.WakeUp = true;
+            check3 = false;
         }
 
         yield return null;
@@ -689,6 +694,7 @@ public class EnemyE16: MonoBehaviour
     IEnumerator StartWakeUpFull()
     {
         yield return new WaitForSeconds(1f);
+        checkWakeUp = false;
         if (!stompable.hit)
         {
             EnemyState.WakeUp = false;
@@ -703,6 +709,7 @@ public class EnemyE16: MonoBehaviour
     IEnumerator WaitForFullWakeUp()
     {
         yield return new WaitForSeconds(1f);
+        checkFullWakeUp = false;
         if (!stompable.hit)
         {
             EnemyState.FullWakeUp = false;
