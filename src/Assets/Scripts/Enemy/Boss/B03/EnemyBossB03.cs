@@ -37,6 +37,10 @@ public class EnemyBossB03 : MonoBehaviour {
 	public float RangerSwamUp;
 	bool runAttackIdle3;
 	bool runAttackIdle4;
+	bool waitAttack;
+	bool waitAttack2;
+	bool waitHitIdle;
+	bool waitIdle;
 	public EnemyBossB03State EnemyState {
 		get;
 		protected set;
@@ -116,9 +120,14 @@ public class EnemyBossB03 : MonoBehaviour {
 			Debug.Log ("co chay cho nay?");
 			EnemyState.Attack = false;
 			if (!hitBoss) {
-				StartCoroutine ("WaitForAttack");
+				if (!waitAttack) {
+					waitAttack = true;
+					StartCoroutine ("WaitForAttack");
+				}
 			} else {
 				Debug.Log ("Hit AttackIdle3 && ! runattackIdle3");
+				StopCoroutine ("WaitForAttack");
+				waitAttack = false;
 				hitBoss = false;
 				EnemyState.Attack = false;
 				EnemyState.HitDown = true;
@@ -141,10 +150,15 @@ public class EnemyBossB03 : MonoBehaviour {
 					}
 				} else {
 					GetComponent<Rigidbody2D> ().velocity = new Vector2 (0, 0);
-					StartCoroutine ("WaitForAttack2");
+					if (!waitAttack2) {
+						waitAttack2 = true;
+						StartCoroutine ("WaitForAttack2");
+					}
 				}
 			} else {
 				Debug.Log ("Hit AttackIdle3 && runAttackIdle3");
+				StopCoroutine ("WaitForAttack2");
+				waitAttack2 = false;
 				hitBoss = false;
 				EnemyState.Attack = false;
 				EnemyState.HitDown = true;
@@ -181,8 +195,13 @@ public class EnemyBossB03 : MonoBehaviour {
 		// ban may phat vao
 		if (EnemyState.HitIdle) {
 			if (!hitBoss && !damageBoss) {
-				StartCoroutine ("WaitForHitIdle");
+				if (!waitHitIdle) {
+					waitHitIdle = true;
+					StartCoroutine ("WaitForHitIdle");
+				}
 			} else {
+				StopCoroutine ("WaitForHitIdle");
+				waitHitIdle = false;
 				damageBoss = false;
 				Debug.Log ("HitIdle");
 				hitBoss = false;
@@ -245,7 +264,10 @@ public class EnemyBossB03 : MonoBehaviour {
 						StartCoroutine ("WaitForAttackIdle3");
 					}
 				} else {
-					StartCoroutine ("WaitForIdle");
+					if (!waitIdle) {
+						waitIdle = true;
+						StartCoroutine ("WaitForIdle");
+					}
 				}
 			}
 		}
@@ -255,6 +277,7 @@ public class EnemyBossB03 : MonoBehaviour {
 	}
 	IEnumerator WaitForIdle(){
 		yield return new WaitForSeconds (2f);
+		waitIdle = false;
 		EnemyState.AttackIdle4 = false;
 		EnemyState.Idle = true;
 		runAttackIdle4 = false;
@@ -274,6 +297,7 @@ public class EnemyBossB03 : MonoBehaviour {
 		EnemyState.Idle = true;
 		checkAttackIdle2 = false;
 		runAttackIdle4 = false;
+		EnemyState.AttackIdle4 = false;
 	}
 	IEnumerator WaitForHitClose(){
 		yield return new WaitForSeconds (0.6f);
@@ -286,6 +310,7 @@ public class EnemyBossB03 : MonoBehaviour {
 	}
 	IEnumerator WaitForHitIdle(){
 		yield return new WaitForSeconds (5f);
+		waitHitIdle = false;
 		EnemyState.HitIdle = false;
 		EnemyState.HitClose = true;
 	}
@@ -318,6 +343,7 @@ public class EnemyBossB03 : MonoBehaviour {
 	}
 	IEnumerator WaitForAttack2(){
 		yield return new WaitForSeconds (2f);
+		waitAttack2 = false;
 		EnemyState.AttackIdle3 = false;
 		EnemyState.Attack = false;
 		runAttackIdle3 = false;
@@ -325,6 +351,7 @@ public class EnemyBossB03 : MonoBehaviour {
 	}
 	IEnumerator WaitForAttack(){
 		yield return new WaitForSeconds (10f);
+		waitAttack = false;
 		EnemyState.AttackIdle3 = true;
 		runAttackIdle3 = true;
 	}
