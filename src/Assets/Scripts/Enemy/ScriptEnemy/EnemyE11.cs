@@ -210,6 +210,7 @@ public class EnemyE11 : MonoBehaviour
 
 		if(EnemyState.Attack && !checkAttack && !stompable.hit)
 		{
+			checkAttack = true;
 			aiSimpleWalk.SetSpeedRun(SpeedAttack.x);
 			aiSimpleWalk.SetVerticalSpeed(SpeedAttack.y);
 
