@@ -141,7 +141,7 @@ public class SnakeLeft : MonoBehaviour {
 		if (Rotate == -90 && !checkIce) {
             if (check)
             {
-                if (transform.position.x - posStart == 0)
+                if (transform.position.x - posStart <= 0)
                 {
                     startSnake = false;
                 }

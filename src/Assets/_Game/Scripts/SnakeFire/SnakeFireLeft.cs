@@ -163,7 +163,7 @@ public class SnakeFireLeft : MonoBehaviour
         {
             if (checkPlayer)
             {
-                if (GetComponent<Transform>().position.x - positionSnakeStart == 0)
+                if (GetComponent<Transform>().position.x - positionSnakeStart <= 0)
                 {
                     startSnake = false;
                 }
