@@ -714,6 +714,7 @@ public class EnemyE01IdleBullet : MonoBehaviour
             yield return new WaitForSeconds(1);
             if (stompable.hit == true)
             {
+                checkWakeUp = false;
                 EnemyState.Sleep = true;
             }
             else
@@ -730,6 +731,7 @@ public class EnemyE01IdleBullet : MonoBehaviour
             yield return new WaitForSeconds(1);
             if (stompable.hit == true)
             {
+                checkFullWakeUp = false;
                 EnemyState.FullWakeUp = false;
                 EnemyState.Sleep = true;
             }

@@ -626,6 +626,7 @@ public class EnemyE01 : MonoBehaviour
         yield return new WaitForSeconds(1);
         if (stompable.hit == true)
         {
+            checkWakeUp = false;
             EnemyState.Sleep = true;
         }
         else
@@ -641,6 +642,7 @@ public class EnemyE01 : MonoBehaviour
         yield return new WaitForSeconds(1);
         if (stompable.hit == true)
         {
+            checkFullWakeUp = false;
             EnemyState.FullWakeUp = false;
             EnemyState.Sleep = true;
         }
