@@ -266,7 +266,10 @@ public class EnemyBossB01 : MonoBehaviour {
 			EnemyState.Idle = false;
 			EnemyState.Attack = false;
 			stompable.setTeen (false);
-			StartCoroutine ("WaitForCoverUp");
+			if (checkCoverUp == false) {
+				checkCoverUp = true;
+				StartCoroutine ("WaitForCoverUp");
+			}
 		}
 
 		if (EnemyState.CoverIdle == true && checkCoverIdle == false) {
@@ -351,6 +354,7 @@ public class EnemyBossB01 : MonoBehaviour {
 
 	IEnumerator WaitForCoverUp () {
 		yield return new WaitForSeconds (.75f);
+		checkCoverUp = false;
 		EnemyState.CoverUp = false;
 		EnemyState.CoverIdle = true;
 		checkCoverIdle = false;
