@@ -196,6 +196,8 @@ protected virtual void CastRaysToTheSidesRight()
 {
     if (_speed.x < 0 || _externalForce.x < 0)
         movementDirection = -1;
+    else if (_speed.x > 0 || _externalForce.x > 0)
+        movementDirection = 1;
     
     float rayLength =  Mathf.Abs(_speed.x * Time.deltaTime) + _rayBoundsRectangle.width/2 + RayOffset * 2;
     
@@ -289,9 +291,9 @@ protected virtual void CastRaysToTheSidesLeft()
                 if (hitAngleDown > MaximumSlopeAngle)
                 {
                     if (movementDirection > 0)
-                        State.IsCollidingRight = true;
-                    else
                         State.IsCollidingLeft = true;
+                    else
+                        State.IsCollidingRight = true;
                     State.SlopeAngleOK = false;     
                     }                                                                
                                 
@@ -407,7 +409,7 @@ protected virtual void CastRaysBelow()
 protected virtual void CastRaysAbove()
 {                
     //Up
-	float rayLength = State.IsGrounded ? RayOffset : _newPosition.y * Time.deltaTime;
+	float rayLength = State.IsGrounded ? RayOffset : _newPosition.y;
     rayLength += _rayBoundsRectangle.height/2;            
     bool hitAnything = false;
     Vector2 rayOriginLeft = new Vector2(_rayBoundsRectangle.xMin + _newPosition.x, _rayBoundsRectangle.center.y);
