@@ -246,6 +246,18 @@ public class UiTests
 	}
 
 	[Fact]
+	public void AnEnemyShotThatTakesTheLastHealthKillsThePlayer()
+	{
+		Level("death.scene", "object Ground layer=8", "object Shot tag=ProjectileEnemy pos=1.5,0\n  BoxCollider2D size=0.3,0.3 isTrigger=true\nobject Ground layer=8");
+		Play.Frames(2);
+		Player.Health = 1;
+		Player.SetHorizontalMove(1f);
+		Play.Frames(40);
+		Assert.True(Player.BehaviorState.IsDead);
+		Assert.Equal(2, GameManager.Instance.Lifes);
+	}
+
+	[Fact]
 	public void GameOverWaitsHalfASecondThenUnlocksUpToTheLastBeatenBoss()
 	{
 		Play.Objects("death.scene", "Lifes=1;Boss=4;NumberUnlock=27;Coin=9;StatusPlayer=2");

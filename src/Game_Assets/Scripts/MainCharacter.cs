@@ -1464,6 +1464,9 @@ public class MainCharacter : MonoBehaviour
 			int numb16 = 30;
 			StartCoroutine (Flicker (initialColor3, flickerColor3, flickerSpeed3, numb16));
 			Health--;
+			if (Health <= 0) {
+				EnemyKillPlayer ();
+			}
 		}
 		if (collider2D.tag == "IceCube" || collider2D.tag == "Hold") {
 			if (!BehaviorState.HoldBottom && collider2D.transform.parent != null) {
@@ -1700,7 +1703,7 @@ public class MainCharacter : MonoBehaviour
 	}
 	private void KillPlayer ()
 	{
-		if (transform.position.y < FallingRanger && !BehaviorState.IsDead) {
+		if (transform.position.y < FallingRanger && !BehaviorState.IsDead && !UIManager.Instance.bonusMap) {
 			BehaviorState.IsDead = true;
 			gameObject.layer = 0;
 			LevelManager.Instance.KillPlayer ();
