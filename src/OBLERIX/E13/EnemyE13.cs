@@ -171,13 +171,16 @@ public class EnemyE13 : MonoBehaviour
             EnemyState.Frozen = false;
             _controller.Gravity = 0;
             _controller.GetComponent<Rigidbody2D>().gravityScale = 0;
-            if (transform.position.x - player.position.x < rangerAttackMax && transform.position.x - player.position.x > rangerAttaCkMin && !checkAttack)
+            if (transform.position.x - player.position.x < rangerAttackMax && transform.position.x - player.position.x > rangerAttaCkMin)
             {
                 aiSimpleWalk.SetSpeedRun(0);
                 GetComponent<Rigidbody2D>().velocity = new Vector2(0, 0);
+                if (!checkAttack)
+                {
+                    StartCoroutine("WaitForAttack");
+                }
                 checkAttack = true;
                 startPosAttack = new Vector3(transform.position.x + x, transform.position.y, transform.position.z);
-                StartCoroutine("WaitForAttack");
             }
             else
             {
@@ -190,14 +193,17 @@ public class EnemyE13 : MonoBehaviour
                     GetComponent<Rigidbody2D>().velocity = new Vector2(-SpeedIdle, 0f);
                 }
             }
-            checkAttack = false;
         }
         if (EnemyState.Attack)
         {
             _controller.Gravity = 0;
             _controller.GetComponent<Rigidbody2D>().gravityScale = 0;
             MoveAttack();
-            StartCoroutine("StartOfIdle");
+            if (checkAttack)
+            {
+                checkAttack = false;
+                StartCoroutine("StartOfIdle");
+            }
         }
     }
     IEnumerator WaitForFrozen()
@@ -210,6 +216,7 @@ public class EnemyE13 : MonoBehaviour
         Object.DestroyObject(cloneIce);
         stompable.setTeen(true);
         checkIce = false;
+        checkAttack = false;
         gameObject.transform.SetParent(null);
     }
     IEnumerator WaitForAttack()
