@@ -40,6 +40,9 @@ public class FirePillarUp : MonoBehaviour
     Vector3 vector1;
     Vector3 vector2;
     Vector3 vector3;
+    bool waitingPillarUp;
+    bool waitingPillarEnd;
+    bool waitingPillarStart;
     void Update ()
     {
         if (startFirePillar == true && checkIce == false)
@@ -58,7 +61,11 @@ public class FirePillarUp : MonoBehaviour
             }
 
             animator.Play("FirePillarStart");
-            StartCoroutine("WaitForCheckPillarUp");
+            if (waitingPillarUp == false)
+            {
+                waitingPillarUp = true;
+                StartCoroutine("WaitForCheckPillarUp");
+            }
         }
 
 
@@ -76,14 +83,22 @@ public class FirePillarUp : MonoBehaviour
             }
 
             animator.Play("FirePillarUp");
-            StartCoroutine("WaitForCheckPillarEnd");
+            if (waitingPillarEnd == false)
+            {
+                waitingPillarEnd = true;
+                StartCoroutine("WaitForCheckPillarEnd");
+            }
         }
 
         if (startFirePillarEnd == true && checkIce == false)
         {
             GetComponent<BoxCollider2D>().enabled = false;
             animator.Play("FirePillarEnd");
-            StartCoroutine("WaitForCheckPillarStart");
+            if (waitingPillarStart == false)
+            {
+                waitingPillarStart = true;
+                StartCoroutine("WaitForCheckPillarStart");
+            }
         }
 
         if (startCubeIce == true)
@@ -283,6 +298,7 @@ public class FirePillarUp : MonoBehaviour
     IEnumerator WaitForCheckPillarUp()
     {
         yield return new WaitForSeconds(2f);
+        waitingPillarUp = false;
         startFirePillarUp = true;
         startFirePillar = false;
     }
@@ -290,6 +306,7 @@ public class FirePillarUp : MonoBehaviour
     IEnumerator WaitForCheckPillarEnd()
     {
         yield return new WaitForSeconds(2f);
+        waitingPillarEnd = false;
         startFirePillarUp = false;
         startFirePillarEnd = true;
     }
@@ -297,6 +314,7 @@ public class FirePillarUp : MonoBehaviour
     IEnumerator WaitForCheckPillarStart()
     {
         yield return new WaitForSeconds(2f);
+        waitingPillarStart = false;
         startFirePillarEnd = false;
         startFirePillar = true;
     }
