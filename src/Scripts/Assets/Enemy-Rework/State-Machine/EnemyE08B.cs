@@ -17,6 +17,10 @@ public class EnemyE08B : MonoBehaviour
 
     private bool coFire = false;
 
+    private bool coIdle = false;
+
+    private bool coFrozen = false;
+
     public GameObject FireE08;
 
     private void Start()
@@ -57,16 +61,20 @@ public class EnemyE08B : MonoBehaviour
             this.EnemyState.Attack = false;
             this.EnemyState.Idle = false;
             aiSimpleWalk.SetSpeedRun(0);
-            StartCoroutine("WaitForFrozen");
+            if (!coFrozen)
+            {
+                coFrozen = true;
+                StartCoroutine("WaitForFrozen");
+            }
 
         }
 
         if (this.EnemyState.Attack)
         {
-            StartCoroutine("WaitForAttack");
             if (!coFire)
             {
                 coFire = true;
+                StartCoroutine("WaitForAttack");
                 Invoke("Fire", 0);
             }
         }
@@ -75,13 +83,18 @@ public class EnemyE08B : MonoBehaviour
         {
             this.EnemyState.Frozen = false;
             this.EnemyState.Attack = false;
-            StartCoroutine("WaitForIdle");
+            if (!coIdle)
+            {
+                coIdle = true;
+                StartCoroutine("WaitForIdle");
+            }
         }
     }
 
     IEnumerator WaitForFrozen()
     {
         yield return new WaitForSeconds(6);
+        coFrozen = false;
         this.EnemyState.Frozen = false;
         this.EnemyState.Idle = true;
         stompable.setTeen(true);
@@ -90,6 +103,7 @@ public class EnemyE08B : MonoBehaviour
     IEnumerator WaitForAttack()
     {
         yield return new WaitForSeconds(1);
+        coFire = false;
         this.EnemyState.Attack = false;
         this.EnemyState.Idle = true;
     }
@@ -97,6 +111,7 @@ public class EnemyE08B : MonoBehaviour
     IEnumerator WaitForIdle()
     {
         yield return new WaitForSeconds(1);
+        coIdle = false;
         this.EnemyState.Attack = true;
         this.EnemyState.Idle = false;
     }
