@@ -7,6 +7,9 @@ public class EnemyE16IdleBullet : MonoBehaviour
     public ControllerEnemy _controller;
     private bool check = true;
 	private bool checkSleep = true;
+	private bool checkWakeUp;
+	private bool checkWakeUpFull;
+	private bool checkFullWakeUp;
 	public int PointsToAdd = 50;
     public EnemyE16State EnemyState { get; protected set; }
     public AISimpleWalk aiSimpeWalk;
@@ -308,13 +311,19 @@ public class EnemyE16IdleBullet : MonoBehaviour
             aiSimpeWalk.SetVerticalSpeed(0f);
             if (stompable.hitSleep && checkSpin)
             {
+                StopCoroutine("StartWakeUp");
+                checkWakeUp = false;
                 EnemyState.Sleep = false;
                 EnemyState.Spin = true;
             }
             else
             {
                 Hold.SetActive(true);
-                StartCoroutine("StartWakeUp");
+                if (!checkWakeUp)
+                {
+                    checkWakeUp = true;
+                    StartCoroutine("StartWakeUp");
+                }
             }
         }
         if (EnemyState.Spin)
@@ -361,11 +370,12 @@ public class EnemyE16IdleBullet : MonoBehaviour
         if (EnemyState.WakeUp)
         {
             Hold.SetActive(false);
-            if (!stompable.hit)
+            if (!stompable.hit && !checkWakeUpFull)
             {
+                checkWakeUpFull = true;
                 StartCoroutine("StartWakeUpFull");
             }
-            else
+            else if (stompable.hit)
             {
                 EnemyState.Spin = true;
                 return;
@@ -374,11 +384,12 @@ public class EnemyE16IdleBullet : MonoBehaviour
         if (EnemyState.FullWakeUp)
         {
             Hold.SetActive(false);
-            if (!stompable.hit)
+            if (!stompable.hit && !checkFullWakeUp)
             {
+                checkFullWakeUp = true;
                 StartCoroutine("WaitForFullWakeUp");
             }
-            else
+            else if (stompable.hit)
             {
                 EnemyState.Sleep = true;
                 return;
@@ -400,6 +411,7 @@ public class EnemyE16IdleBullet : MonoBehaviour
                     aiSimpeWalk.SetSpeedRun(0);
                     Invoke("Ice", 0);
                     checkIce = true;
+                    StartCoroutine("WaitForFrozen");
                 }
                 if (checkFlyFrozen)
                 {
@@ -410,7 +422,6 @@ public class EnemyE16IdleBullet : MonoBehaviour
                 {
                     aiSimpeWalk.SetSpeedRun(3);
                 }
-				StartCoroutine("WaitForFrozen");
             }
         }
         if (EnemyState.Attack)
@@ -542,6 +553,7 @@ public class EnemyE16IdleBullet : MonoBehaviour
     IEnumerator StartWakeUp()
     {
         yield return new WaitForSeconds(6f);
+        checkWakeUp = false;
         gameObject.tag = ("Enemy");
         Hold.SetActive(false);
         if (!EnemyState.Spin)
@@ -562,6 +574,7 @@ public class EnemyE16IdleBullet : MonoBehaviour
     IEnumerator StartWakeUpFull()
     {
         yield return new WaitForSeconds(1f);
+        checkWakeUpFull = false;
         if (!stompable.hit)
         {
             EnemyState.WakeUp = false;
@@ -576,7 +589,7 @@ public class EnemyE16IdleBullet : MonoBehaviour
     IEnumerator WaitForFullWakeUp()
     {
         yield return new WaitForSeconds(1f);
-
+        checkFullWakeUp = false;
         if (!stompable.hit)
         {
             EnemyState.FullWakeUp = false;
@@ -1066,6 +1079,8 @@ public class EnemyE16IdleBullet : MonoBehaviour
                     GetComponent<Rigidbody2D>().isKinematic = true;
                     checkHoldDown = false;
                     checkaddtest = false;
+                    StopCoroutine("StartWakeUp");
+                    checkWakeUp = false;
                     EnemyState.Sleep = false;
                     EnemyState.Spin = true;
                 }
