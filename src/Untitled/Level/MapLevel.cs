@@ -155,7 +155,8 @@ public class MapLevel : MonoBehaviour
 			}
 			else if (Green)
 			{
-				if (PlayerPrefs.GetInt("Key") > 0)
+				key = PlayerPrefs.GetInt("Key");
+				if (key > 0)
 				{
 					key--;
 					PlayerPrefs.SetInt("Key", key);
