@@ -33,6 +33,8 @@ public class EnemyE07 : MonoBehaviour
 	private bool checkaddtest;
 	private bool checkWalk;
 	private bool checkWalkDigging;
+	private bool checkDigUp;
+	private bool checkDigDown;
 	private bool throwDie;
 	private bool playClip;
 
@@ -253,8 +255,9 @@ public class EnemyE07 : MonoBehaviour
 		{
 			return;
 		}
-		if (EnemyState.DigUp && !EnemyState.Frozen)
+		if (EnemyState.DigUp && !EnemyState.Frozen && !checkDigUp)
 		{
+			checkDigUp = true;
 			EnemyState.DigDown = false;
 			EnemyState.Walk = false;
 			EnemyState.WalkDigging = false;
@@ -262,8 +265,9 @@ public class EnemyE07 : MonoBehaviour
 			aiSimpleWalk.SetSpeedRun(0f);
 			StartCoroutine("WaitForDigUp");
 		}
-		if (EnemyState.DigDown && !EnemyState.Frozen && !stompable.hit)
+		if (EnemyState.DigDown && !EnemyState.Frozen && !stompable.hit && !checkDigDown)
 		{
+			checkDigDown = true;
 			EnemyState.Walk = false;
 			EnemyState.WalkDigging = false;
 			EnemyState.DigUp = false;
@@ -299,6 +303,7 @@ public class EnemyE07 : MonoBehaviour
 			EnemyState.WalkDigging = true;
 			checkWalkDigging = false;
 		}
+		checkDigDown = false;
 	}
 
 	private IEnumerator WaitForDigUp()
@@ -310,6 +315,7 @@ public class EnemyE07 : MonoBehaviour
 			EnemyState.Walk = true;
 			checkWalk = false;
 		}
+		checkDigUp = false;
 	}
 
 	private void Die1()
@@ -396,6 +402,7 @@ public class EnemyE07 : MonoBehaviour
 		base.gameObject.tag = "Enemy";
 		EnemyState.Frozen = false;
 		EnemyState.WalkDigging = true;
+		checkWalkDigging = false;
 		UnityEngine.Object.DestroyObject(cloneIce);
 		checkIce = false;
 	}
