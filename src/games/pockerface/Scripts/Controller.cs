@@ -499,7 +499,7 @@ public class Controller : MonoBehaviour
 
             return;
         }
-        float rayDistance = State.IsGrounded ? RayOffset : _newPosition.y * Time.deltaTime;
+        float rayDistance = State.IsGrounded ? RayOffset : _newPosition.y;
         rayDistance += _rayBoundsRectangle.height / 2;
 
         bool hitConnected = false;
@@ -530,7 +530,7 @@ public class Controller : MonoBehaviour
         if (hitConnected)
         {
             _speed.y = 0f;
-            _newPosition.y = 0f;
+            _newPosition.y = closestDistance - _rayBoundsRectangle.height / 2;
 
             if (State.IsGrounded && _newPosition.y < 0)
             {
