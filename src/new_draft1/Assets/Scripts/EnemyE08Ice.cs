@@ -248,6 +248,7 @@ public class EnemyE08Ice : MonoBehaviour
         DestroyObject(cloneIce);
         stompable.setTeen(true);
         checkIce = false;
+        checkIdle = false;
         EnemyState.Idle = true;
         gameObject.transform.SetParent(null);
     }
