@@ -335,7 +335,7 @@ public class ControllerBossB04 : MonoBehaviour {
 
 					bossRightUp = false;
 					
-					StartCoroutine("WaitForBossLeftToHitRight");
+					StartCoroutine("WaitForBossLeftToHitLeft");
 					return;
 				} else if (CheckBossDown && !startPlay) {
 					CheckBossDown = false;
@@ -346,7 +346,7 @@ public class ControllerBossB04 : MonoBehaviour {
 		}
 	}
 
-	IEnumerator WaitForBossLeftToHitRight()
+	IEnumerator WaitForBossLeftToHitLeft()
 	{
 		yield return new WaitForSeconds(0.2f);
 		bossLeft = false;
