@@ -1254,8 +1254,7 @@ public class MainCharacter : MonoBehaviour
 						Color32 initialColor = new Color32 (byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 						Color32 flickerColor = new Color32 (byte.MaxValue, 61, 16, 139);
 						float flickerSpeed = 0.1f;
-						int numb = 10;
-						StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb));
+						StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 						if (soundBleed != null) {
 							PersistentSingleton<SoundsManager>.Instance.PlaySound (soundBleed, transform.position);
 						}
@@ -1284,8 +1283,7 @@ public class MainCharacter : MonoBehaviour
 					Color32 initialColor2 = new Color32 (byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 					Color32 flickerColor2 = new Color32 (byte.MaxValue, 61, 16, 139);
 					float flickerSpeed2 = 0.1f;
-					int numb2 = 10;
-					StartCoroutine (Flicker (initialColor2, flickerColor2, flickerSpeed2, numb2));
+					StartCoroutine (Flicker (initialColor2, flickerColor2, flickerSpeed2, 10));
 					if (soundBleed != null) {
 						PersistentSingleton<SoundsManager>.Instance.PlaySound (soundBleed, transform.position);
 					}
@@ -1327,22 +1325,19 @@ public class MainCharacter : MonoBehaviour
 			if (gameObject11.GetComponent<Item> () != null) {
 				if (gameObject11.GetComponent<Item> ().CheckItem == "BlueCandy") {
 					EatItem (ItemBlueEat);
-					int numb = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
 					status = 4;
 				}
 				if (gameObject11.GetComponent<Item> ().CheckItem == "PurpleCandy") {
 					EatItem (ItemRedEat);
-					int numb = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
 					status = 2;
 				}
 				if (gameObject11.GetComponent<Item> ().CheckItem == "GreenCandy" && status < 1) {
 					EatItem (ItemGreenEat);
-					int numb3 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb3));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
 					status = 1;
 					previousStatus = 1;
@@ -1351,37 +1346,32 @@ public class MainCharacter : MonoBehaviour
 			if (gameObject11.GetComponent<GreenLolipop> () != null) {
 				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "GreenLolipop" && status < 1) {
 					EatItem (ItemGreenEat);
-					int numb4 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb4));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
 					status = 1;
 					previousStatus = 1;
 				}
 				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "FlyingLolipop") {
 					EatItem (ItemTealEat);
-					int numb5 = 20;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb5));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 3;
 					previousStatus = 3;
 				}
 				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "HeartLoli") {
-					int numb6 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb6));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					PersistentSingleton<GameManager>.Instance.AddLifes (1);
 				}
 				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "HotChilli") {
 					EatItem (ItemRedEat);
-					int numb7 = 20;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb7));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 2;
 					previousStatus = 2;
 				}
 				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "IceCream") {
 					EatItem (ItemBlueEat);
-					int numb8 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb8));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
 					status = 4;
 					previousStatus = 4;
@@ -1396,9 +1386,8 @@ public class MainCharacter : MonoBehaviour
 					flickerColor = new Color (255f, 247f, 0f, 255f);
 					flickerSpeed = 0.1f;
 					eatCheese = true;
-					int numb9 = 50;
 					StartCoroutine ("SPark");
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb9));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 50));
 					StartCoroutine ("WaitForCheese");
 				}
 			}
@@ -1411,46 +1400,40 @@ public class MainCharacter : MonoBehaviour
 					flickerColor = new Color (255f, 247f, 0f, 255f);
 					flickerSpeed = 0.1f;
 					eatCheese = true;
-					int numb10 = 50;
 					StartCoroutine ("SPark");
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb10));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 50));
 					StartCoroutine ("WaitForCheese");
 				}
 			}
 			if (gameObject11.GetComponent<ItemGreenLolipopIce> () != null) {
 				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "GreenLolipop" && status < 1) {
 					EatItem (ItemGreenEat);
-					int numb11 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb11));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
 					status = 1;
 					previousStatus = 1;
 				}
 				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HeartLoli") {
-					int numb12 = 10;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb12));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					PersistentSingleton<GameManager>.Instance.AddLifes (1);
 				}
 				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HotChilli") {
 					EatItem (ItemRedEat);
-					int numb13 = 20;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb13));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 2;
 					previousStatus = 2;
 				}
 				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "FlyingLolipop") {
 					EatItem (ItemTealEat);
-					int numb14 = 20;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb14));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 3;
 					previousStatus = 3;
 				}
 				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "IceCream") {
 					EatItem (ItemBlueEat);
-					int numb15 = 20;
-					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb15));
+					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 4;
 					previousStatus = 4;
@@ -1461,8 +1444,7 @@ public class MainCharacter : MonoBehaviour
 			Color32 initialColor3 = new Color32 (byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			Color32 flickerColor3 = new Color32 (byte.MaxValue, 61, 16, 139);
 			float flickerSpeed3 = 0.1f;
-			int numb16 = 30;
-			StartCoroutine (Flicker (initialColor3, flickerColor3, flickerSpeed3, numb16));
+			StartCoroutine (Flicker (initialColor3, flickerColor3, flickerSpeed3, 30));
 			Health--;
 			if (Health <= 0) {
 				EnemyKillPlayer ();

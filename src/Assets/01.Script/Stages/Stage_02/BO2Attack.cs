@@ -130,9 +130,8 @@ public class BO2Attack : MonoBehaviour {
 		Color initialColor = new Color32 (255, 255, 255, 255);	
 		Color flickerColor = new Color32 (255, 61, 16, 139);
 		float flickerSpeed = 0.1f;	
-		int numb = 10;
 
-		StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, numb));
+		StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 
 		gameObject.layer = 11;
 

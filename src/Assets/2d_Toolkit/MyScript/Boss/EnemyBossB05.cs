@@ -64,9 +64,8 @@ public class EnemyBossB05 : MonoBehaviour {
 				Color green = new Color32 (255, 255, 255, 255);
 				Color red = new Color32 (255, 61, 16, 139);
 				float flickerSpeed = 0.05f;
-				int numb = 18;
 				
-				StartCoroutine (Flicker (green, red, flickerSpeed, numb));
+				StartCoroutine (Flicker (green, red, flickerSpeed, 18));
 				StartCoroutine ("WaitForHealth");
 				dem++;
 				if (dem < soLan) {
