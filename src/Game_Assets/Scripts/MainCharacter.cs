@@ -175,9 +175,9 @@ public class MainCharacter : MonoBehaviour
 			if (status == 2 || status == 4) {
 				BehaviorState.CanShoot = true;
 			}
-			if (gameObject1 != null) {
-				if (Mathf.Abs (transform.position.x - gameObject1.transform.position.x) < 1.6f) {
-					if (Mathf.Abs (transform.position.y - gameObject1.transform.position.y) < 1f) {
+			if (objectToHold != null) {
+				if (Mathf.Abs (transform.position.x - objectToHold.transform.position.x) < 1.6f) {
+					if (Mathf.Abs (transform.position.y - objectToHold.transform.position.y) < 1f) {
 						stay = true;
 					} else {
 						stay = false;
@@ -200,45 +200,45 @@ public class MainCharacter : MonoBehaviour
 			_controller.SetHorizontalForce (0f);
 		}
 		if (BehaviorState.HoldBottom) {
-			if (gameObject1 != null) {
-				if (gameObject1.GetComponent<Enemy1> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<Enemy1> ().SetHoldUp (true);
+			if (objectToHold != null) {
+				if (objectToHold.GetComponent<Enemy1> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<Enemy1> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE00> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE00> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE00> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE00> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE01> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE01> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE01> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE01> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE02> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE02> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE02> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE02> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE04> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE04> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE04> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE04> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE07> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE07> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE07> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE07> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE07B> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE07B> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE07B> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE07B> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE10> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE10> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE10> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE10> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE11> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE11> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE11> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE11> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE12> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE12> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE12> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE12> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE16> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE16> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE16> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE16> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE13> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE13> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE13> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE13> ().SetHoldUp (true);
 				}
-				if (gameObject1.GetComponent<EnemyE14> () != null && _verticalMove > 0.1f) {
-					gameObject1.GetComponent<EnemyE14> ().SetHoldUp (true);
+				if (objectToHold.GetComponent<EnemyE14> () != null && _verticalMove > 0.1f) {
+					objectToHold.GetComponent<EnemyE14> ().SetHoldUp (true);
 				}
 			}
 			if (_controller.State.IsCollidingAbove && _controller.StandingOn != null && _controller.State.IsGrounded && _controller.StandingOn.layer == LayerMask.NameToLayer ("MovingPlatforms")) {
@@ -262,7 +262,7 @@ public class MainCharacter : MonoBehaviour
 		} else {
 			gameObject.GetComponent<TrailRenderer> ().enabled = false;
 		}
-		if (gameObject1 == null || gameObject1.transform.parent == null) {
+		if (objectToHold == null || objectToHold.transform.parent == null) {
 			BehaviorState.HoldBottom = false;
 			co = 1;
 			checkHoldUp = false;
@@ -651,7 +651,7 @@ public class MainCharacter : MonoBehaviour
 		if (!holdUp) {
 			return;
 		}
-		if (gameObject1 == null) {
+		if (objectToHold == null) {
 			return;
 		}
 		if (rayHoldGround2) {
@@ -660,17 +660,17 @@ public class MainCharacter : MonoBehaviour
 		if (!rayHold || BehaviorState.HoldBottom) {
 			return;
 		}
-		if (Mathf.Abs (gameObject1.transform.position.x - transform.position.x) > posHorizontal.x || Mathf.Abs (gameObject1.transform.position.y - transform.position.y) > 1f) {
+		if (Mathf.Abs (objectToHold.transform.position.x - transform.position.x) > posHorizontal.x || Mathf.Abs (objectToHold.transform.position.y - transform.position.y) > 1f) {
 			return;
 		}
-		if (!(gameObject1 == null) && rayHold && !checkHoldUp) {
+		if (!(objectToHold == null) && rayHold && !checkHoldUp) {
 			checkHoldUp = true;
 			BehaviorState.WallClinging = false;
-			gameObject1.transform.SetParent (transform);
-			gameObject1.transform.localPosition = posHoverUp;
+			objectToHold.transform.SetParent (transform);
+			objectToHold.transform.localPosition = posHoverUp;
 			BehaviorState.HoldBottom = true;
 			co = -1;
-			if (gameObject1.transform.parent == null) {
+			if (objectToHold.transform.parent == null) {
 				BehaviorState.HoldBottom = false;
 			}
 		} else {
@@ -693,66 +693,66 @@ public class MainCharacter : MonoBehaviour
 		if (!holdDown) {
 			return;
 		}
-		if (gameObject1 == null) {
+		if (objectToHold == null) {
 			return;
 		}
 		BehaviorState.HoldBottom = false;
-		gameObject1.transform.SetParent (null);
+		objectToHold.transform.SetParent (null);
 		WallClingingEnabled = true;
 		checkHoldUp = false;
-		if (gameObject1.GetComponent<Enemy1> () != null) {
-			gameObject1.GetComponent<Enemy1> ().SetHold (true);
+		if (objectToHold.GetComponent<Enemy1> () != null) {
+			objectToHold.GetComponent<Enemy1> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE00> () != null) {
-			gameObject1.GetComponent<EnemyE00> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE00> () != null) {
+			objectToHold.GetComponent<EnemyE00> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE01> () != null) {
-			gameObject1.GetComponent<EnemyE01> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE01> () != null) {
+			objectToHold.GetComponent<EnemyE01> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE02> () != null) {
-			gameObject1.GetComponent<EnemyE02> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE02> () != null) {
+			objectToHold.GetComponent<EnemyE02> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE04> () != null) {
-			gameObject1.GetComponent<EnemyE04> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE04> () != null) {
+			objectToHold.GetComponent<EnemyE04> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE06> () != null) {
-			gameObject1.GetComponent<EnemyE06> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE06> () != null) {
+			objectToHold.GetComponent<EnemyE06> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE07> () != null) {
-			gameObject1.GetComponent<EnemyE07> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE07> () != null) {
+			objectToHold.GetComponent<EnemyE07> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE07B> () != null) {
-			gameObject1.GetComponent<EnemyE07B> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE07B> () != null) {
+			objectToHold.GetComponent<EnemyE07B> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE10> () != null) {
-			gameObject1.GetComponent<EnemyE10> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE10> () != null) {
+			objectToHold.GetComponent<EnemyE10> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE11> () != null) {
-			gameObject1.GetComponent<EnemyE11> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE11> () != null) {
+			objectToHold.GetComponent<EnemyE11> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE12> () != null) {
-			gameObject1.GetComponent<EnemyE12> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE12> () != null) {
+			objectToHold.GetComponent<EnemyE12> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE15> () != null) {
-			gameObject1.GetComponent<EnemyE15> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE15> () != null) {
+			objectToHold.GetComponent<EnemyE15> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE16> () != null) {
-			gameObject1.GetComponent<EnemyE16> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE16> () != null) {
+			objectToHold.GetComponent<EnemyE16> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE13> () != null) {
-			gameObject1.GetComponent<EnemyE13> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE13> () != null) {
+			objectToHold.GetComponent<EnemyE13> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE14> () != null) {
-			gameObject1.GetComponent<EnemyE14> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE14> () != null) {
+			objectToHold.GetComponent<EnemyE14> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<FireBoom> () != null) {
-			gameObject1.GetComponent<FireBoom> ().SetHold (true);
+		if (objectToHold.GetComponent<FireBoom> () != null) {
+			objectToHold.GetComponent<FireBoom> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE03IdleBullet> () != null) {
-			gameObject1.GetComponent<EnemyE03IdleBullet> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE03IdleBullet> () != null) {
+			objectToHold.GetComponent<EnemyE03IdleBullet> ().SetHold (true);
 		}
-		if (gameObject1.GetComponent<EnemyE01IdleBullet> () != null) {
-			gameObject1.GetComponent<EnemyE01IdleBullet> ().SetHold (true);
+		if (objectToHold.GetComponent<EnemyE01IdleBullet> () != null) {
+			objectToHold.GetComponent<EnemyE01IdleBullet> ().SetHold (true);
 		}
 		BehaviorState.ThrowBottom = true;
 		StartCoroutine ("WaitForThrow");
@@ -786,8 +786,8 @@ public class MainCharacter : MonoBehaviour
 	private RaycastHit2D rayCastGroundL;
 	public LayerMask LayerMaskCheckShotting;
 	private bool checkRayCast;
-	private GameObject gameObject1;
-	private GameObject gameObject11;
+	private GameObject objectToHold;
+	private GameObject itemObject;
 	public bool checkBurn;
 	private GameObject gameObjectIdle;
 	private bool idlePlayer;
@@ -1315,27 +1315,27 @@ public class MainCharacter : MonoBehaviour
 	public void OnTriggerEnter2D (Collider2D collider2D)
 	{
 		if (collider2D.tag == "Item") {
-			gameObject11 = collider2D.gameObject;
+			itemObject = collider2D.gameObject;
 			Color32 initialColor = new Color32 (byte.MaxValue, byte.MaxValue, byte.MaxValue, byte.MaxValue);
 			Color32 flickerColor = new Color32 (174, byte.MaxValue, 127, byte.MaxValue);
 			float flickerSpeed = 0.1f;
 			if (MushRoomSfx != null) {
 				PersistentSingleton<SoundsManager>.Instance.PlaySound (MushRoomSfx, transform.position);
 			}
-			if (gameObject11.GetComponent<Item> () != null) {
-				if (gameObject11.GetComponent<Item> ().CheckItem == "BlueCandy") {
+			if (itemObject.GetComponent<Item> () != null) {
+				if (itemObject.GetComponent<Item> ().CheckItem == "BlueCandy") {
 					EatItem (ItemBlueEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
 					status = 4;
 				}
-				if (gameObject11.GetComponent<Item> ().CheckItem == "PurpleCandy") {
+				if (itemObject.GetComponent<Item> ().CheckItem == "PurpleCandy") {
 					EatItem (ItemRedEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
 					status = 2;
 				}
-				if (gameObject11.GetComponent<Item> ().CheckItem == "GreenCandy" && status < 1) {
+				if (itemObject.GetComponent<Item> ().CheckItem == "GreenCandy" && status < 1) {
 					EatItem (ItemGreenEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
@@ -1343,33 +1343,33 @@ public class MainCharacter : MonoBehaviour
 					previousStatus = 1;
 				}
 			}
-			if (gameObject11.GetComponent<GreenLolipop> () != null) {
-				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "GreenLolipop" && status < 1) {
+			if (itemObject.GetComponent<GreenLolipop> () != null) {
+				if (itemObject.GetComponent<GreenLolipop> ().CheckItem == "GreenLolipop" && status < 1) {
 					EatItem (ItemGreenEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
 					status = 1;
 					previousStatus = 1;
 				}
-				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "FlyingLolipop") {
+				if (itemObject.GetComponent<GreenLolipop> ().CheckItem == "FlyingLolipop") {
 					EatItem (ItemTealEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 3;
 					previousStatus = 3;
 				}
-				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "HeartLoli") {
+				if (itemObject.GetComponent<GreenLolipop> ().CheckItem == "HeartLoli") {
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					PersistentSingleton<GameManager>.Instance.AddLifes (1);
 				}
-				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "HotChilli") {
+				if (itemObject.GetComponent<GreenLolipop> ().CheckItem == "HotChilli") {
 					EatItem (ItemRedEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 2;
 					previousStatus = 2;
 				}
-				if (gameObject11.GetComponent<GreenLolipop> ().CheckItem == "IceCream") {
+				if (itemObject.GetComponent<GreenLolipop> ().CheckItem == "IceCream") {
 					EatItem (ItemBlueEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 3;
@@ -1377,8 +1377,8 @@ public class MainCharacter : MonoBehaviour
 					previousStatus = 4;
 				}
 			}
-			if (gameObject11.GetComponent<FlyingLolipop> () != null) {
-				if (gameObject11.GetComponent<FlyingLolipop> ().CheckItem == "Cheese") {
+			if (itemObject.GetComponent<FlyingLolipop> () != null) {
+				if (itemObject.GetComponent<FlyingLolipop> ().CheckItem == "Cheese") {
 					EatItem (ItemYellowEat);
 					KillAll.SetActive (true);
 					CollisionsOff ();
@@ -1391,8 +1391,8 @@ public class MainCharacter : MonoBehaviour
 					StartCoroutine ("WaitForCheese");
 				}
 			}
-			if (gameObject11.GetComponent<ItemCheeseCubeIce> () != null) {
-				if (gameObject11.GetComponent<ItemCheeseCubeIce> ().CheckItem == "Cheese") {
+			if (itemObject.GetComponent<ItemCheeseCubeIce> () != null) {
+				if (itemObject.GetComponent<ItemCheeseCubeIce> ().CheckItem == "Cheese") {
 					EatItem (ItemYellowEat);
 					KillAll.SetActive (true);
 					CollisionsOff ();
@@ -1405,33 +1405,33 @@ public class MainCharacter : MonoBehaviour
 					StartCoroutine ("WaitForCheese");
 				}
 			}
-			if (gameObject11.GetComponent<ItemGreenLolipopIce> () != null) {
-				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "GreenLolipop" && status < 1) {
+			if (itemObject.GetComponent<ItemGreenLolipopIce> () != null) {
+				if (itemObject.GetComponent<ItemGreenLolipopIce> ().CheckItem == "GreenLolipop" && status < 1) {
 					EatItem (ItemGreenEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					Health = 2;
 					status = 1;
 					previousStatus = 1;
 				}
-				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HeartLoli") {
+				if (itemObject.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HeartLoli") {
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 10));
 					PersistentSingleton<GameManager>.Instance.AddLifes (1);
 				}
-				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HotChilli") {
+				if (itemObject.GetComponent<ItemGreenLolipopIce> ().CheckItem == "HotChilli") {
 					EatItem (ItemRedEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 2;
 					previousStatus = 2;
 				}
-				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "FlyingLolipop") {
+				if (itemObject.GetComponent<ItemGreenLolipopIce> ().CheckItem == "FlyingLolipop") {
 					EatItem (ItemTealEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
 					status = 3;
 					previousStatus = 3;
 				}
-				if (gameObject11.GetComponent<ItemGreenLolipopIce> ().CheckItem == "IceCream") {
+				if (itemObject.GetComponent<ItemGreenLolipopIce> ().CheckItem == "IceCream") {
 					EatItem (ItemBlueEat);
 					StartCoroutine (Flicker (initialColor, flickerColor, flickerSpeed, 20));
 					Health = 3;
@@ -1452,7 +1452,7 @@ public class MainCharacter : MonoBehaviour
 		}
 		if (collider2D.tag == "IceCube" || collider2D.tag == "Hold") {
 			if (!BehaviorState.HoldBottom && collider2D.transform.parent != null) {
-				gameObject1 = collider2D.transform.parent.gameObject;
+				objectToHold = collider2D.transform.parent.gameObject;
 			}
 		}
 		if (collider2D.tag == "Ladder") {
