@@ -127,6 +127,14 @@ public class EnemyE10To16Tests
 		Assert.Equal(1, Player.Health);
 		Play.Frames(52);
 		Assert.NotNull(Play.Find("Shot(Clone)"));
+		// an ice shot's hit, then a second one soon after the first has thawed
+		EnemyE14 e14 = Play.Get<EnemyE14>("E14");
+		e14.EnemyState.Frozen = true;
+		Play.Frames(370);
+		Assert.False(e14.EnemyState.Frozen);
+		e14.EnemyState.Frozen = true;
+		Play.Frames(60);
+		Assert.True(e14.EnemyState.Frozen, "the second freeze lasts too");
 	}
 
 	[Fact]

@@ -181,9 +181,8 @@ public class EnemyE14 : MonoBehaviour
 			{
 				Invoke("Ice", 0f);
 				checkIce = true;
+				StartCoroutine("WaitForFrozen");
 			}
-
-			StartCoroutine("WaitForFrozen");
 		}
 		if (EnemyState.Attack)
 		{
@@ -217,7 +216,6 @@ public class EnemyE14 : MonoBehaviour
 					StartCoroutine("WaitForAttack");
 				}
 			}
-			checkAttack = false;
 		}
 	}
 
@@ -253,6 +251,7 @@ public class EnemyE14 : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		EnemyState.Attack = true;
 		EnemyState.Idle = false;
+		checkAttack = false;
 	}
 	IEnumerator StartOfIdle()
 	{
