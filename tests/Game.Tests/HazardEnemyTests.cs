@@ -189,6 +189,9 @@ public class HazardEnemyTests
 		Assert.False(fish.EnemyState.Frozen);
 		Assert.Null(Play.Find("IceCube(Clone)"));
 		Assert.True(fish.transform.position.x > x + 1f, "flies on");
+		Player.Shotting();
+		Play.Frames(40);
+		Assert.True(fish.EnemyState.Frozen, "a second shot holds it again");
 	}
 
 	[Fact]

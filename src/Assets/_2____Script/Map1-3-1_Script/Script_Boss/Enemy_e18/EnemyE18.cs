@@ -109,9 +109,8 @@ public class EnemyE18 : MonoBehaviour
 			{
 				Invoke("Ice",0);
 				checkIce = true;
+				StartCoroutine ("WaitForFrozen");
 			}
-			
-			StartCoroutine ("WaitForFrozen");
 		}
 		if (EnemyState.Idle == true) {
 			this.transform.rotation = Quaternion.Euler(0,0,0);
